@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Facebook;
-using Facebook.Unity;
-using Facebook.MiniJSON;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
