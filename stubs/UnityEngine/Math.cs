@@ -119,7 +119,12 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
 		public static float Repeat(float t, float length) { float r = t % length; return r < 0 ? r + length : r; }
+		public const float Deg2Rad = PI / 180f;
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 	}
 
 	public static class Random

@@ -50,6 +50,7 @@ namespace UnityEngine
 		public static int width, height;
 		public static ScreenOrientation orientation;
 		public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
+		static Screen() { Reset(); }
 		internal static void Reset()
 		{
 			width = 1080; height = 1920; orientation = ScreenOrientation.AutoRotation;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShowGameObject : MonoBehaviour
+{
+	public GameObject ShowGO;
+
+	public void Show()
+	{
+		ShowGO.SetActive(true);
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Applies the saved sound options: the music (the LoopSound(Clone) object that MusicBetweenScenes
+/// keeps) and the effect sources are muted by their setting (1 means off) and take the saved volume.
+/// </summary>
+public class Sounds_OFF_ON : MonoBehaviour
+{
+	public List<AudioSource> EffectSources = new List<AudioSource>();
+
+	public void ReCalcSound()
+	{
+		// A volume never saved plays at full volume.
+		float VolumeF = ObscuredPrefs.GetFloat("Volume", 1f);
+		GameObject MusicGO = GameObject.Find("LoopSound(Clone)");
+		if (MusicGO)
+		{
+			MusicGO.GetComponent<AudioSource>().mute = ObscuredPrefs.GetInt("MusicSettings") == 1;
+			MusicGO.GetComponent<AudioSource>().volume = VolumeF;
+		}
+		for (int i = 0; i < EffectSources.Count; i++)
+		{
+			EffectSources[i].mute = ObscuredPrefs.GetInt("EffectsSettings") == 1;
+			EffectSources[i].volume = VolumeF;
+		}
+	}
+}
