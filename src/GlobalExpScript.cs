@@ -15,6 +15,8 @@ public class GlobalExpScript : MonoBehaviour {
 	
 		// A missing key yields zero.
 		int theldExp = ObscuredPrefs.GetInt("Experience");
+		GoldString = theldExp.ToString();
+		showGold = GoldString;
 		StringINt = GoldString.Length;
 		// Needs a Text component on this GameObject.
 		GetComponent<Text> ().text = showGold;

@@ -9,9 +9,9 @@ public class MusicOFFCheck : MonoBehaviour {
 	void Start () 
 	{
 
-		// A stored value of 2 means music off; any other value, including the default 0, leaves
-		// the source enabled.
-		if(ObscuredPrefs.GetInt("MusicOn") ==2)
+		// The options save music off as MusicSettings 1; any other value, including the default 0,
+		// leaves the source enabled.
+		if(ObscuredPrefs.GetInt("MusicSettings") ==1)
 		{
 			GetComponent<AudioSource>().enabled = false;
 

@@ -42,6 +42,9 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
 
+		/// <summary>A prefab: an object outside the scene, with no lifecycle, to hand to Instantiate.</summary>
+		public static GameObject NewPrefab(string name) { return new GameObject(name, true); }
+
 		/// <summary>Runs one frame: Start, Update, physics, coroutines, invokes, then scene loads and destroys.</summary>
 		public static void Step()
 		{
