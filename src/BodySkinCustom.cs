@@ -20,7 +20,7 @@ public class BodySkinCustom : MonoBehaviour {
 		// Missing prefs read as 0, so a first run shows skin 0 and the male player.
 		SkinsCounter = ObscuredPrefs.GetInt ("Skins");
 		SkinsCounterFemale = ObscuredPrefs.GetInt ("SkinsFemale");
-		FemaleInt = ObscuredPrefs.GetInt ("FemaleSelected");
+		FemaleInt = ObscuredPrefs.GetInt ("YourPlayer");
 
 		// Any nonzero value selects the female player; only one of the two objects is activated
 		// here.
@@ -46,7 +46,7 @@ public class BodySkinCustom : MonoBehaviour {
 	public void SkinSwapLeft()
 	{
 		// Re-read every press so a gender change made elsewhere takes effect without restarting.
-		FemaleInt = ObscuredPrefs.GetInt ("FemaleSelected");
+		FemaleInt = ObscuredPrefs.GetInt ("YourPlayer");
 		if (FemaleInt == 0) 
 		{
 			SkinsCounter--;
@@ -79,7 +79,7 @@ public class BodySkinCustom : MonoBehaviour {
 
 	public void SkinSwapRight()
 	{
-		FemaleInt = ObscuredPrefs.GetInt ("FemaleSelected");
+		FemaleInt = ObscuredPrefs.GetInt ("YourPlayer");
 		if (FemaleInt == 0) 
 		{
 			SkinsCounter++;

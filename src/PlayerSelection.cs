@@ -98,7 +98,7 @@ public class PlayerSelection : MonoBehaviour {
 		
 		
 		// Skins
-		var tex6 =  Resources.Load("Skins/SkinFemale"+ObscuredPrefs.GetInt("Skins").ToString()) as Texture;
+		var tex6 =  Resources.Load("Skins/SkinFemale"+ObscuredPrefs.GetInt("SkinsFemale").ToString()) as Texture;
 		PlayerMeshFemale.GetComponent<Renderer> ().materials [0].SetTexture ("_DiffuseBase", tex6);
 		
 		//Glasses

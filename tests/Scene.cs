@@ -26,15 +26,24 @@ public abstract class SceneTest
 		return component;
 	}
 
-	/// <summary>Gives every unset GameObject, component, material, sprite, texture and clip field a fresh object.</summary>
-	protected static void Fill(object component)
+	/// <summary>Gives every unset GameObject, component, material, sprite, texture and clip field a fresh object
+	/// (and the fresh components' own fields too). A fresh game script sits on an inactive object, so
+	/// it runs no Awake, Start or Update of its own unless the test activates it.</summary>
+	protected static void Fill(object component, int depth = 0)
 	{
 		foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
 			if (f.GetValue(component) != null) continue;
 			Type t = f.FieldType;
 			if (t == typeof(GameObject)) f.SetValue(component, new GameObject(f.Name));
-			else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(component, new GameObject(f.Name).AddComponent(t));
+			else if (typeof(Component).IsAssignableFrom(t))
+			{
+				GameObject holder = new GameObject(f.Name);
+				holder.SetActive(t.Assembly != typeof(GameObject).Assembly && typeof(MonoBehaviour).IsAssignableFrom(t) ? false : true);
+				Component fresh = holder.AddComponent(t);
+				f.SetValue(component, fresh);
+				if (depth < 2) Fill(fresh, depth + 1);
+			}
 			else if (t == typeof(Material)) f.SetValue(component, new Material { name = f.Name });
 			else if (t == typeof(Sprite)) f.SetValue(component, new Sprite(f.Name));
 			else if (typeof(Texture).IsAssignableFrom(t)) f.SetValue(component, new Texture2D { name = f.Name });
