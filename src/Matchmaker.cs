@@ -276,8 +276,8 @@ public class Matchmaker : MonoBehaviour
 
 
     /// <summary>
-    /// Builds a "/"-separated UTF-8 message with 15 fields, in a fixed order the receiver depends
-    /// on: player, Play Games name, defense, score, shots, hits, MP, multiplier, level, extra
+    /// Builds a UTF-8 message of 15 fields, each ended by "/" (the receiver takes a field only when
+    /// its "/" arrives), in a fixed order the receiver depends on: player, Play Games name, defense, score, shots, hits, MP, multiplier, level, extra
     /// multiplier, miss, laughing, upgrade, multiplier decrease, slow down.
     /// </summary>
     public void SendMessage()
@@ -305,7 +305,7 @@ public class Matchmaker : MonoBehaviour
         int Defence1Int = (int)Defence1;
 
 
-        string MyMassegeString = Player1NameString + "/" + GplayName + "/" + Defence1Int.ToString() + "/" + NewScoreInt.ToString() + "/" + TotalShootsInt.ToString() + "/" + TotalHitsInt.ToString() + "/" + MPInt.ToString() + "/" + MultiplierInt.ToString() + "/" + Level.ToString() + "/" + ExtraMultiplierInt.ToString() + "/" + MissingInt2.ToString() + "/" + LoughingInt.ToString() + "/" + DoUpgradeInt.ToString() + "/" + MultiplierDecreaseInt2.ToString() + "/" + SlowDownOpponendInt.ToString();
+        string MyMassegeString = Player1NameString + "/" + GplayName + "/" + Defence1Int.ToString() + "/" + NewScoreInt.ToString() + "/" + TotalShootsInt.ToString() + "/" + TotalHitsInt.ToString() + "/" + MPInt.ToString() + "/" + MultiplierInt.ToString() + "/" + Level.ToString() + "/" + ExtraMultiplierInt.ToString() + "/" + MissingInt2.ToString() + "/" + LoughingInt.ToString() + "/" + DoUpgradeInt.ToString() + "/" + MultiplierDecreaseInt2.ToString() + "/" + SlowDownOpponendInt.ToString() + "/";
 
 
         // One-shot power-up flags are cleared once they are in a message, so each one is sent in a

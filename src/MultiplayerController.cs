@@ -3,6 +3,7 @@ using GooglePlayGames.BasicApi.Multiplayer;
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Singleton listener for Google Play Games real-time rooms; holds the opponent's parsed match data
@@ -146,6 +147,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
 				if (success)
 				{
 					Debug.Log("We're signed in! Welcome " + PlayGamesPlatform.Instance.localUser.userName);
+					ObscuredPrefs.SetString("GplayName", PlayGamesPlatform.Instance.localUser.userName);
 					// Call StartMatchMaking or your method to start your game here.
 					StartMatchMaking();
 					StatusString = "Logged In: "+PlayGamesPlatform.Instance.localUser.userName;
@@ -190,6 +192,7 @@ public class MultiplayerController : RealTimeMultiplayerListener
 				if (success)
 				{
 					Debug.Log("Silently signed in! Welcome " + PlayGamesPlatform.Instance.localUser.userName);
+					ObscuredPrefs.SetString("GplayName", PlayGamesPlatform.Instance.localUser.userName);
 				}
 				else
 				{
