@@ -54,6 +54,7 @@ public class MatchScene : SceneTest
 		Spawn = Add<RandomSpawnPosition>(spawnGO);
 		Spawn.BallGO = Ball;
 		Ball.transform.parent = spawnGO.transform;
+		Spawn.PlayerGO.transform.parent = spawnGO.transform;
 		Spawn.Area.transform.position = new Vector3(0, 0, 20);
 		Spawn.Area.transform.localScale = new Vector3(10, 1, 6);
 		Add<LookAtScript>(Spawn.PlayerGO).LookAtGO.transform.position = new Vector3(0, 0, 0);

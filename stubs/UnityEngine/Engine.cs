@@ -64,7 +64,7 @@ namespace UnityEngine
 				if (i.owner.destroyed || i.owner.gameObject.destroyed) { invokes.Remove(i); continue; }
 				if (!i.owner.gameObject.activeInHierarchy) continue;
 				i.due -= Time.deltaTime;
-				if (i.due <= 0) { i.due += i.rate; i.method.Invoke(i.owner, null); }
+				if (i.due <= 0) { i.due += i.rate; Invoke(i.method, i.owner); }
 			}
 			Input.EndFrame();
 			inFrame = false;
@@ -166,8 +166,12 @@ namespace UnityEngine
 		static object Call(MonoBehaviour b, string name, params object[] args)
 		{
 			MethodInfo m = FindMethod(b.GetType(), name, args.Length);
-			if (m == null) return null;
-			try { return m.Invoke(b, args.Length == 0 ? null : args); }
+			return m == null ? null : Invoke(m, b, args);
+		}
+
+		internal static object Invoke(MethodInfo m, object target, params object[] args)
+		{
+			try { return m.Invoke(target, args.Length == 0 ? null : args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
 

@@ -113,6 +113,17 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>Calls the named method on every script of this object, as the engine does for
+		/// messages such as OnTriggerEnter or OnCollisionEnter.</summary>
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (Component c in components.ToArray())
+			{
+				MethodInfo m = c is MonoBehaviour ? Engine.FindMethod(c.GetType(), methodName, 1) : null;
+				if (m != null) Engine.Invoke(m, c, value);
+			}
+		}
+
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject g in Engine.objects) if (g.name == name && g.activeInHierarchy) return g;
