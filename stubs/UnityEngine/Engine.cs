@@ -137,12 +137,12 @@ namespace UnityEngine
 
 		internal static void StopCoroutinesTree(GameObject g)
 		{
-			foreach (Coroutine c in coroutines) if (c.owner.gameObject == g || IsChildOf(c.owner.transform, g.transform)) c.done = true;
+			foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner.gameObject, g) || IsChildOf(c.owner.transform, g.transform)) c.done = true;
 		}
 
 		static bool IsChildOf(Transform t, Transform root)
 		{
-			for (Transform p = t.parent; p != null; p = p.parent) if (p == root) return true;
+			for (Transform p = t.parent; !ReferenceEquals(p, null); p = p.parent) if (ReferenceEquals(p, root)) return true;
 			return false;
 		}
 
@@ -213,7 +213,8 @@ namespace UnityEngine
 		{
 			g.destroyed = true;
 			foreach (Component c in g.components) c.destroyed = true;
-			foreach (Coroutine c in coroutines) if (c.owner.gameObject == g) c.done = true;
+			foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner.gameObject, g)) c.done = true;
+			foreach (Transform t in g.transform.children) MarkDestroyed(t.gameObject);
 		}
 
 		static void FlushDestroyed()
@@ -221,7 +222,6 @@ namespace UnityEngine
 			foreach (GameObject g in destroyQueue.ToList())
 			{
 				MarkDestroyed(g);
-				foreach (Transform t in g.transform.children.ToList()) MarkDestroyed(t.gameObject);
 				if (g.transform.parent != null) g.transform.parent = null;
 			}
 			destroyQueue.Clear();

@@ -27,7 +27,7 @@ namespace UnityEngine
 		public static void Destroy(Object o)
 		{
 			if (IsNull(o)) return;
-			if (o is Component c && !(o is Transform)) c.gameObject.components.Remove(c);
+			if (o is Component c && !(o is Transform)) { c.gameObject.components.Remove(c); c.destroyed = true; }
 			else if (o is Component t) Engine.destroyQueue.Add(t.gameObject);
 			else if (o is GameObject g) Engine.destroyQueue.Add(g);
 			else o.destroyed = true;
