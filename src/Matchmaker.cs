@@ -277,8 +277,9 @@ public class Matchmaker : MonoBehaviour
 
     /// <summary>
     /// Builds a UTF-8 message of 15 fields, each ended by "/" (the receiver takes a field only when
-    /// its "/" arrives), in a fixed order the receiver depends on: player, Play Games name, defense, score, shots, hits, MP, multiplier, level, extra
-    /// multiplier, miss, laughing, upgrade, multiplier decrease, slow down.
+    /// its "/" arrives), in a fixed order the receiver depends on: player, Play Games name,
+    /// defense, score, shots, hits, MP, multiplier, level, extra multiplier, miss, laughing,
+    /// upgrade, multiplier decrease, slow down.
     /// </summary>
     public void SendMessage()
     {

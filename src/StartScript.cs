@@ -27,10 +27,12 @@ public class StartScript : MonoBehaviour
 	public GameObject OpponentPlayerGO;
 
 	/// <summary>
-	/// Creates the opponent's character from its card prefab, at the given level.
+	/// Creates the opponent's character from its card prefab, at the given level, in place of the
+	/// previous match's.
 	/// </summary>
 	public void CreatePrefabs(string PlayerPrefabString, int Level)
 	{
+		Destroy(OpponentPlayerGO);
 		OpponentPlayerGO = Instantiate(Resources.Load("PlayerPrefabs/" + PlayerPrefabString)) as GameObject;
 		OpponentPlayerGO.GetComponent<PlayerInfo>().UpgradeInt = Level;
 	}

@@ -226,6 +226,7 @@ public class MultiplayerTests : MatchScene
 	{
 		BuildMatch();
 		Matchmaker.My_CharacterString = "Eli";
+		State.CreatePrefabs("Eli", 2);
 		State.NewScoreInt = 300;
 		State.ScoreInt = 300;
 		State.TotalShootsStarted = 6;
