@@ -65,10 +65,7 @@ public class MatchScene : SceneTest
 		Shooter = Add<PlayerScript>(shooterGO);
 		Shooter.ShootScript = Logic;
 
-		Board = Add<MultiPlayer_winBoard>(new GameObject("WinBoard"));
-		Board.gameObject.AddComponent<AudioSource>();
-		Board.CommercialGO.AddComponent<IngameCommercials>();
-		Board.PackListInt.AddRange(new[] { 0, 1, 2, 3 });
+		Board = WinBoard();
 
 		State = Add<StartScript>(Logic);
 		State.WinBoardGO = Board.gameObject;
@@ -126,6 +123,16 @@ public class MatchScene : SceneTest
 
 		foreach (GameObject go in new[] { spawnGO, shooterGO, Logic, multi }) go.SetActive(true);
 		Engine.Step();
+	}
+
+	/// <summary>A results board with its sound, its ad object and its pack order.</summary>
+	protected static MultiPlayer_winBoard WinBoard()
+	{
+		MultiPlayer_winBoard board = Add<MultiPlayer_winBoard>(new GameObject("WinBoard"));
+		board.gameObject.AddComponent<AudioSource>();
+		board.CommercialGO.AddComponent<IngameCommercials>();
+		board.PackListInt.AddRange(new[] { 0, 1, 2, 3 });
+		return board;
 	}
 
 	protected static string Message(params object[] fields)

@@ -5,8 +5,6 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-	static void Activate(Component c) { c.gameObject.SetActive(true); }
-
 	[Fact]
 	public void BackReturnsToTheSavedMenuSceneAndLoadersSaveTheirFlags()
 	{

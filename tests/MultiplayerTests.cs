@@ -158,9 +158,7 @@ public class MultiplayerTests : MatchScene
 
 	MultiPlayer_winBoard NextBoard(int score, int opponentScore)
 	{
-		MultiPlayer_winBoard board = Add<MultiPlayer_winBoard>(new GameObject("Board"));
-		board.gameObject.AddComponent<AudioSource>();
-		board.CommercialGO.AddComponent<IngameCommercials>();
+		MultiPlayer_winBoard board = WinBoard();
 		board.MultiPlayerGO = Matchmaker.gameObject;
 		board.TotalScoreInt2 = score;
 		board.TotalScoreInt_Player22 = opponentScore;

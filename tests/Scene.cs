@@ -51,6 +51,11 @@ public abstract class SceneTest
 		}
 	}
 
+	protected static void Activate(Component c)
+	{
+		c.gameObject.SetActive(true);
+	}
+
 	protected static GameObject[] Objects(int count, string name)
 	{
 		GameObject[] objects = new GameObject[count];

@@ -11,8 +11,6 @@ using Xunit;
 
 public class ShopTests : SceneTest
 {
-	static void Activate(Component c) { c.gameObject.SetActive(true); }
-
 	static Renderer Mesh(GameObject go, int materials)
 	{
 		Renderer renderer = go.AddComponent<Renderer>();

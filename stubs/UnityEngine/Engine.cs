@@ -53,7 +53,7 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = FrameSeconds;
 			Time.time += Time.deltaTime;
 			RunStarts();
-			foreach (MonoBehaviour b in Behaviours().ToList())
+			foreach (MonoBehaviour b in Behaviours())
 				if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update");
 			foreach (Rigidbody r in Behaviours<Rigidbody>())
 				if (!r.isKinematic) r.transform.position += r.velocity * Time.deltaTime;
@@ -84,12 +84,12 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			foreach (MonoBehaviour b in Behaviours().ToList()) Call(b, "OnApplicationQuit");
+			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnApplicationQuit");
 		}
 
 		public static void Pause(bool paused)
 		{
-			foreach (MonoBehaviour b in Behaviours().ToList()) Call(b, "OnApplicationPause", paused);
+			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnApplicationPause", paused);
 		}
 
 		/// <summary>Every component of the given type in the scene, active or not.</summary>
