@@ -719,6 +719,7 @@ public class Matchmaker : MonoBehaviour
 
 
                         Target123 = MultiplayerController.Instance.Target123;
+                        Player2Level = MultiplayerController.Instance.Player2Level;
                         TotalShoots = MultiplayerController.Instance.TotalShoots;
                         TotalHits = MultiplayerController.Instance.TotalHits;
                         Multiplier = MultiplayerController.Instance.Multiplier;

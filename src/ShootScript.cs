@@ -61,6 +61,7 @@ public class ShootScript : MonoBehaviour
 		GetComponent<MouseSwipe>().ShootStartedBool = false;
 		startTimer = false;
 		BallGO.GetComponent<HitScript>().HitCounterInt = 0;
+		BallGO.GetComponent<HitScript>().GoalHitBool = false;
 	}
 
 	void Update()

@@ -11,8 +11,9 @@ public class StartScript : MonoBehaviour
 	public int ScoreInt;
 	public int TotalShootsStarted;
 	public int TotalShootsHitted;
-	public int MultiPlayer;
+	public int MultiPlayer = 1;
 	public int MultiplierCounter;
+	public int ArrowsInt;
 	public int ExtraMultiplier;
 	public int GetGoalkeeperUpgradeInt;
 	public int GoalKeeperLevel;
@@ -38,13 +39,30 @@ public class StartScript : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A shot that entered the goal: a hit point, 25 points times both multipliers, and an arrow
+	/// toward the next multiplier, which rises by one at ArrowsInt arrows.
+	/// </summary>
+	public void ShotHit()
+	{
+		NewScoreInt++;
+		TotalShootsHitted++;
+		ScoreInt += 25 * MultiPlayer * Mathf.Max(1, ExtraMultiplier);
+		MultiplierCounter++;
+		if (MultiplierCounter >= ArrowsInt)
+		{
+			MultiPlayer++;
+			MultiplierCounter = 0;
+		}
+	}
+
+	/// <summary>
 	/// End-of-match animation event: hands this player's totals to the results board and shows it.
 	/// </summary>
 	public void StartWinboard()
 	{
 		ENDOFGAME = true;
 		MultiPlayer_winBoard WinBoard = WinBoardGO.GetComponent<MultiPlayer_winBoard>();
-		WinBoard.TotalScoreInt2 = NewScoreInt;
+		WinBoard.TotalScoreInt2 = ScoreInt;
 		WinBoard.TotalShotsInt = TotalShootsStarted;
 		WinBoard.HitShotsInt = TotalShootsHitted;
 		WinBoardGO.SetActive(true);
@@ -55,6 +73,7 @@ public class StartScript : MonoBehaviour
 	{
 		ENDOFGAME = false;
 		NewScoreInt = 0;
+		MultiPlayer = 1;
 		TotalShootsStarted = 0;
 		TotalShootsHitted = 0;
 	}

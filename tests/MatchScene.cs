@@ -14,6 +14,7 @@ using UnityEngine.UI;
 public class MatchScene : SceneTest
 {
 	protected GameObject Logic, Ball;
+	protected Collider Goal;
 	protected StartScript State;
 	protected ShootScript Shoot;
 	protected MouseSwipe Swipe;
@@ -47,7 +48,10 @@ public class MatchScene : SceneTest
 		Ball.AddComponent<Rigidbody>();
 		Ball.AddComponent<TrailRenderer>();
 		Ball.AddComponent<projectileTargeter>();
-		Ball.AddComponent<HitScript>();
+		HitScript hit = Ball.AddComponent<HitScript>();
+		hit.GameLogicGO = Logic;
+		hit.GoalGO = new GameObject("Goal");
+		Goal = hit.GoalGO.AddComponent<Collider>();
 
 		GameObject spawnGO = new GameObject("Spawn");
 		spawnGO.SetActive(false);
@@ -69,6 +73,7 @@ public class MatchScene : SceneTest
 
 		State = Add<StartScript>(Logic);
 		State.WinBoardGO = Board.gameObject;
+		State.ArrowsInt = 3;
 		Shoot = Add<ShootScript>(Logic);
 		Shoot.BallGO = Ball;
 		Shoot.playerScript = Shooter;
@@ -123,6 +128,16 @@ public class MatchScene : SceneTest
 
 		foreach (GameObject go in new[] { spawnGO, shooterGO, Logic, multi }) go.SetActive(true);
 		Engine.Step();
+	}
+
+	/// <summary>A kick, as MouseSwipe and the kick's animation event make it, whose ball touches the
+	/// given trigger; the shot then ends.</summary>
+	protected void Kick(Collider contact)
+	{
+		Shoot.Shoot();
+		Shooter.ShootBallAnimation();
+		Ball.SendMessage("OnTriggerEnter", contact);
+		Engine.Run(Shoot.ShotTimeF + 0.1f);
 	}
 
 	/// <summary>A results board with its sound, its ad object and its pack order.</summary>

@@ -39,9 +39,9 @@ public class MultiplayerTests : MatchScene
 		Assert.Equal("Tester", ObscuredPrefs.GetString("GplayName"));
 		Assert.True(MultiStart.GetComponent<ShowGameObject>().ShowGO.activeSelf);
 		Assert.True(remote.Connected && MultiplayerController.Instance.ConnectedBool);
-		State.MultiplierCounter = 2;
-		Engine.Run(0.35f);
-		Assert.Equal(Message("Dana", "Tester", 40, 0, 0, 0, 0, 2, 3, 0, 0, 0, 0, 0, 0), remote.Messages.Last());
+		Kick(Goal);
+		Kick(Goal);
+		Assert.Equal(Message("Dana", "Tester", 40, 2, 2, 2, 1, 2, 3, 0, 0, 0, 0, 0, 0), remote.Messages.Last());
 
 		Matchmaker.SlowDownOpponendInt = 1;
 		Engine.Run(0.35f);
@@ -68,6 +68,7 @@ public class MultiplayerTests : MatchScene
 		Assert.Equal("OPPONEND FOUND!", Matchmaker.SearchingText.text);
 		Assert.False(Matchmaker.StartScreenGO.activeSelf);
 		Assert.Equal("Eli(Clone)", State.OpponentPlayerGO.name);
+		Assert.Equal(5, State.OpponentPlayerGO.GetComponent<PlayerInfo>().UpgradeInt);
 		Assert.Equal("MatchStart", Logic.GetComponent<StartMultiPlayerGame>().AnimatorGO.GetComponent<Animator>().CurrentState);
 
 		// A repeated message applies no power-up twice.
@@ -131,14 +132,15 @@ public class MultiplayerTests : MatchScene
 		ObscuredPrefs.SetInt("Gold", 100);
 		ObscuredPrefs.SetInt("CH_T_Play", 1);
 		ObscuredPrefs.SetInt("GetLastSelectedTournament", 2);
-		State.NewScoreInt = 150;
-		State.TotalShootsStarted = 4;
-		State.TotalShootsHitted = 3;
+		Kick(Goal);
+		Kick(new GameObject("Wall").AddComponent<Collider>());
+		for (int i = 0; i < 3; i++) Kick(Goal);
+		Assert.Equal(2, State.MultiPlayer);
 		Opponent.UpdateScore2(2, 5, 2, 1, 0, 1);
 		Shooter.SendAnimationWinBoard();
 		Assert.True(State.ENDOFGAME);
 		Engine.Run(1.5f);
-		Assert.Equal(new[] { "150", "4", "3", "75" }, new[] { Board.TotalPointsText_Player1, Board.TotalShotsText_Player1, Board.TotalHitsText_Player1, Board.PercentageText_Player1 }.Select(t => t.text));
+		Assert.Equal(new[] { "125", "5", "4", "80" }, new[] { Board.TotalPointsText_Player1, Board.TotalShotsText_Player1, Board.TotalHitsText_Player1, Board.PercentageText_Player1 }.Select(t => t.text));
 		Assert.Equal(new[] { "50", "5", "2", "40" }, new[] { Board.TotalPointsText_Player2, Board.TotalShotsText_Player2, Board.TotalHitsText_Player2, Board.PercentageText_Player2 }.Select(t => t.text));
 		Assert.Equal("25", Board.GoldText.text);
 		Assert.Equal(125, ObscuredPrefs.GetInt("Gold"));

@@ -50,6 +50,11 @@ public class ShootingTests : MatchScene
 		Ball.SendMessage("OnCollisionEnter", new Collision());
 		Engine.Step(5);
 		Assert.Equal(curved, body.velocity.x);
+		Ball.SendMessage("OnTriggerEnter", new GameObject("Wall").AddComponent<Collider>());
+		Assert.Equal(0, State.NewScoreInt);
+		Ball.SendMessage("OnTriggerEnter", Goal);
+		Ball.SendMessage("OnTriggerEnter", Goal);
+		Assert.Equal(new[] { 1, 1, 25, 1 }, new[] { State.NewScoreInt, State.TotalShootsHitted, State.ScoreInt, State.MultiplierCounter });
 
 		Engine.Run(2f);
 		Assert.False(Shoot.startTimer || Swipe.ShootStartedBool);
