@@ -360,7 +360,7 @@ public class Matchmaker : MonoBehaviour
 
     public void Start_MultiPlayer_Game()
     {
-        StartCoroutine(StartDelay());
+        StartCoroutine(StartSinglePlayerbool2 ? StartDelayFake() : StartDelay());
     }
 
     /// <summary>

@@ -64,6 +64,7 @@ public class MultiPlayer_Start : MonoBehaviour
 	public void RematchJOW ()
 	{
 		WinboardGO.SetActive (false);
+		WinboardGO.GetComponent<MultiPlayer_winBoard> ().CalcOnce = false;
 		IngameBorderGO.SetActive (false);
 
 		// Starts the match before the score and multiplier fields are zeroed.

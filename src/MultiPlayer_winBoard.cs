@@ -49,7 +49,7 @@ public class MultiPlayer_winBoard : MonoBehaviour
 	
 	int WinningInt;
 
-	bool CalcOnce;
+	public bool CalcOnce;
 	float PercantageF2;
 	float PercantageF;
 
@@ -64,8 +64,9 @@ public class MultiPlayer_winBoard : MonoBehaviour
 	public List <int> PackListInt;
 
 	/// <summary>
-	/// Fills the results board with staged sound cues and pays out once; CalcOnce is never cleared
-	/// here, so a second call does nothing.
+	/// Fills the results board with staged sound cues and pays out once a match; CalcOnce is
+	/// cleared when a rematch starts (MultiPlayer_Start.RematchJOW), so a second call before that
+	/// does nothing.
 	/// </summary>
 	IEnumerator ShowWinBoard ()
 	{

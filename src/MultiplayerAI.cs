@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The offline rival: every IntervallF seconds until the match ends it takes a shot that hits with
-/// HitChanceF (0 to 1), and reports its totals as the opponent's score.
+/// HitChanceF (0 to 1), and reports its totals as the opponent's score. Its counts start again
+/// once the match has ended.
 /// </summary>
 public class MultiplayerAI : MonoBehaviour
 {
@@ -29,6 +30,13 @@ public class MultiplayerAI : MonoBehaviour
 				}
 				opponentScript.UpdateScore2(HitPointsInt, ShotsInt, HitPointsInt, 1, 0, 1);
 			}
+		}
+		else if (GetComponent<StartScript>().ENDOFGAME)
+		{
+			// The next match starts the rival's counts again, as ResetOpponent does the opponent's.
+			TimerF = 0;
+			ShotsInt = 0;
+			HitPointsInt = 0;
 		}
 	}
 }

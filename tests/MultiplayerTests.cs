@@ -123,6 +123,13 @@ public class MultiplayerTests : MatchScene
 		State.ENDOFGAME = true;
 		Engine.Run(interval * 2);
 		Assert.Equal("50", Opponent.Player2_Score_Text.text);
+
+		// An offline rematch starts a new offline match, whose rival counts from 0.
+		Logic.GetComponent<StartMultiPlayerGame>().AnimatorGO.GetComponent<Animator>().Play("Idle");
+		MultiStart.StartRematch();
+		Engine.Run(1.5f + interval);
+		Assert.Equal("25", Opponent.Player2_Score_Text.text);
+		Assert.Equal("MatchStart", Logic.GetComponent<StartMultiPlayerGame>().AnimatorGO.GetComponent<Animator>().CurrentState);
 	}
 
 	[Fact]
@@ -225,16 +232,17 @@ public class MultiplayerTests : MatchScene
 	public void ARematchResetsTheScoresAndRestartsTheMatch()
 	{
 		BuildMatch();
+		ObscuredPrefs.SetInt("Gold", 100);
 		Matchmaker.My_CharacterString = "Eli";
 		State.CreatePrefabs("Eli", 2);
-		State.NewScoreInt = 300;
-		State.ScoreInt = 300;
-		State.TotalShootsStarted = 6;
-		State.MultiplierCounter = 2;
-		State.ENDOFGAME = true;
+		Kick(Goal);
+		Kick(Goal);
 		State.RandomInteger = 4;
-		Opponent.UpdateScore2(4, 5, 4, 1, 0, 1);
+		Opponent.UpdateScore2(1, 5, 1, 1, 0, 1);
 		Matchmaker.TotalShoots = 5;
+		Shooter.SendAnimationWinBoard();
+		Engine.Run(1.5f);
+		Assert.Equal(125, ObscuredPrefs.GetInt("Gold"));
 		MultiStart.StartRematch();
 		MultiStart.StartRematch();
 		Assert.Equal(0, State.RandomInteger);
@@ -244,6 +252,7 @@ public class MultiplayerTests : MatchScene
 		Assert.False(Board.gameObject.activeSelf);
 		Assert.False(MultiStart.IngameBorderGO.activeSelf);
 		Assert.Equal(0, State.NewScoreInt + State.ScoreInt + State.TotalShootsStarted + State.MultiplierCounter);
+		Assert.Equal(1, State.MultiPlayer);
 		Assert.False(State.ENDOFGAME);
 		Assert.Equal("0", Opponent.Player2_Score_Text.text);
 		Assert.Equal(0, Matchmaker.TotalShoots);
@@ -251,6 +260,15 @@ public class MultiplayerTests : MatchScene
 		Engine.Run(1.6f);
 		Assert.Equal("Eli(Clone)", State.OpponentPlayerGO.name);
 		Assert.Equal(1, Engine.Behaviours<PlayerInfo>().Count(p => p.gameObject.name == "Eli(Clone)"));
+
+		// The rematch's board counts and pays its own match, once.
+		Kick(Goal);
+		Shooter.SendAnimationWinBoard();
+		Engine.Run(1.5f);
+		Assert.Equal("25", Board.TotalPointsText_Player1.text);
+		Board.StartWinBoard();
+		Engine.Run(1.5f);
+		Assert.Equal(150, ObscuredPrefs.GetInt("Gold"));
 	}
 
 	[Fact]
