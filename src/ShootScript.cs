@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A shot: Shoot starts the shooter's kick, the kick's animation event calls RealShoot, which
-/// launches the ball at the swipe angle. After ShotTimeF seconds the ball is placed anew for the
-/// next shot.
+/// launches the ball at the swipe angle. After ShotTimeF seconds the ball is placed anew and the
+/// keeper's areas shown again for the next shot.
 /// </summary>
 public class ShootScript : MonoBehaviour
 {
@@ -11,6 +11,8 @@ public class ShootScript : MonoBehaviour
 	public GameObject BallGO;
 	public PlayerScript playerScript;
 	public RandomSpawnPosition randomSpawnScript;
+	public GameObject KeeperAreasGO;
+	public float TrailTimeF;
 	public float ShootSpeedF;
 	public float ShotTimeF;
 
@@ -31,14 +33,16 @@ public class ShootScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Launches the ball away from the player (towards negative z), turned by the swipe angle.
+	/// Launches the ball away from the player (towards negative z), turned by the swipe angle to the
+	/// side swiped: screen right is world -x for the camera behind the shooter.
 	/// </summary>
 	public void RealShoot()
 	{
 		float AngleF = BallGO.GetComponent<projectileTargeter>().AngleYSwipe * Mathf.Deg2Rad;
 		BallGO.GetComponent<Rigidbody>().isKinematic = false;
-		BallGO.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Sin(AngleF), 0, -Mathf.Cos(AngleF)) * ShootSpeedF;
+		BallGO.GetComponent<Rigidbody>().velocity = new Vector3(-Mathf.Sin(AngleF), 0, -Mathf.Cos(AngleF)) * ShootSpeedF;
 		BallGO.GetComponent<TrailRenderer>().enabled = true;
+		BallGO.GetComponent<TrailRenderer>().time = TrailTimeF;
 		GetComponent<MouseSwipe>().ShootStartedBool = true;
 		BallFlyingBool = true;
 		ShotTimerF = 0;
@@ -62,6 +66,7 @@ public class ShootScript : MonoBehaviour
 		startTimer = false;
 		BallGO.GetComponent<HitScript>().HitCounterInt = 0;
 		BallGO.GetComponent<HitScript>().GoalHitBool = false;
+		KeeperAreasGO.SetActive(true);
 	}
 
 	void Update()

@@ -80,6 +80,7 @@ public class MatchScene : SceneTest
 		Shoot.randomSpawnScript = Spawn;
 		Shoot.ShootSpeedF = 20;
 		Shoot.ShotTimeF = 2;
+		Shoot.TrailTimeF = 0.5f;
 		Swipe = Add<MouseSwipe>(Logic);
 		Swipe.Ball = Ball;
 		Swipe.AimingRect.rectTransform.position = new Vector3(540, 400, 0);

@@ -33,9 +33,10 @@ public class ShootingTests : MatchScene
 		Shooter.ShootBallAnimation();
 		Rigidbody body = Ball.GetComponent<Rigidbody>();
 		Assert.False(body.isKinematic);
-		Assert.Equal(20 * Mathf.Sin(10.08f * Mathf.Deg2Rad), body.velocity.x, 2);
+		Assert.Equal(-20 * Mathf.Sin(10.08f * Mathf.Deg2Rad), body.velocity.x, 2);
 		Assert.Equal(-20 * Mathf.Cos(10.08f * Mathf.Deg2Rad), body.velocity.z, 2);
 		Assert.True(Ball.GetComponent<TrailRenderer>().enabled);
+		Assert.Equal(0.5f, Ball.GetComponent<TrailRenderer>().time);
 		Assert.True(Swipe.ShootStartedBool);
 		float startZ = Ball.transform.position.z;
 
@@ -44,7 +45,7 @@ public class ShootingTests : MatchScene
 		Input.MouseMove(new Vector2(300, 500));
 		Engine.Step(25);
 		float curved = body.velocity.x;
-		Assert.True(curved > 20 * Mathf.Sin(10.08f * Mathf.Deg2Rad) + 1f);
+		Assert.True(curved > -20 * Mathf.Sin(10.08f * Mathf.Deg2Rad) + 1f);
 		Assert.True(Ball.transform.position.z < startZ);
 		Ball.SendMessage("OnCollisionEnter", new Collision());
 		Ball.SendMessage("OnCollisionEnter", new Collision());
@@ -72,19 +73,30 @@ public class ShootingTests : MatchScene
 	}
 
 	[Fact]
-	public void TheKeeperDivesToTheAreaTheBallEnters()
+	public void TheKeeperDivesToTheAreaTheBallEntersOnEveryShot()
 	{
+		BuildMatch();
 		PlayGoalKeeperAnim area = Make<PlayGoalKeeperAnim>("TopLeft");
+		area.AreasGO = Shoot.KeeperAreasGO;
+		area.transform.parent = Shoot.KeeperAreasGO.transform;
 		Animator keeper = area.GoalKeeperGO.AddComponent<Animator>();
-		area.gameObject.SetActive(true);
-		GameObject other = new GameObject("Wall");
-		Collider wall = other.AddComponent<Collider>();
-		area.gameObject.SendMessage("OnTriggerEnter", wall);
-		Assert.Null(keeper.CurrentState);
-		other.layer = 10;
-		area.gameObject.SendMessage("OnTriggerEnter", wall);
-		Assert.Equal("TopLeft", keeper.CurrentState);
-		Assert.False(area.AreasGO.activeSelf);
+		Activate(area);
+		Collider ball = Ball.AddComponent<Collider>();
+		for (int shot = 0; shot < 2; shot++)
+		{
+			keeper.Play("Idle");
+			Shoot.Shoot();
+			Shooter.ShootBallAnimation();
+			Assert.True(area.gameObject.activeInHierarchy);
+			area.gameObject.SendMessage("OnTriggerEnter", ball);
+			Assert.Equal("Idle", keeper.CurrentState);
+			Ball.layer = 10;
+			area.gameObject.SendMessage("OnTriggerEnter", ball);
+			Assert.Equal("TopLeft", keeper.CurrentState);
+			Assert.False(area.gameObject.activeInHierarchy);
+			Ball.layer = 0;
+			Engine.Run(Shoot.ShotTimeF + 0.1f);
+		}
 	}
 
 	[Fact]
