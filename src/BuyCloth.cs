@@ -130,6 +130,11 @@ public class BuyCloth : MonoBehaviour {
 				Gold_Price_Text [CurrenINT].text = AvaibleCloth_NATIONAL [Cloth_Int[CurrenINT]].GetComponent<ClothScript> ().Price.ToString ();
 			}
 		} 
+
+		// A bought-out group is hidden, as a swipe on an empty group hides it.
+		if (AvaibleCloth_US.Count == 0) { SwipeL (0); }
+		if (AvaibleCloth_EURO.Count == 0) { SwipeL (1); }
+		if (AvaibleCloth_NATIONAL.Count == 0) { SwipeL (2); }
 	}
 
 	/// <summary>

@@ -32,12 +32,13 @@ if (ObscuredPrefs.GetInt ("NoCommercial") == 0) {
 			gameObject.SetActive (false);
 		}
 
-		// Each pass waits 10 seconds, then advances one banner and restarts itself.
+		// Each pass waits 10 seconds, then advances one banner, back to the first after the last,
+		// and restarts itself.
 		yield return new WaitForSeconds(10f);
 		GetComponent<Animator> ().Play ("BannerTransition");
 
 		// ClickBanner reads this index, so which sprite is shown decides which store page opens.
-		CommercialInt++;
+		CommercialInt = (CommercialInt + 1) % Banners.Length;
 		gameObject.GetComponent<UnityEngine.UI.Image> ().sprite = Banners [CommercialInt];
 		StartCoroutine (StartBannerLoop ());
 	}

@@ -63,10 +63,9 @@ public void CheckIfNewDay()
 
 			shopcardScript.RecalcStart();
 
-			// Short date and time follow the current culture; if no dateFmt pattern matches,
-			// TryParseExact sets LastSavedDate_Time to MinValue.
-			LastSavedDate = ActiveDateTime.ToShortDateString();
-			LastSavedDate = LastSavedDate + " " + ActiveDateTime.ToShortTimeString();
+			// Written with dateFmt's "M/d/yyyy h:mm tt" in the invariant culture, so it parses
+			// back under any culture.
+			LastSavedDate = ActiveDateTime.ToString(dateFmt[1], CultureInfo.InvariantCulture);
 			DateTime.TryParseExact(LastSavedDate, dateFmt, CultureInfo.InvariantCulture.DateTimeFormat, DateTimeStyles.AdjustToUniversal, out LastSavedDate_Time);        
 			SaveRSData();
 
@@ -83,8 +82,7 @@ public void CheckIfNewDay()
 		{
 			DateTime dateTime = DateTime.MinValue;
 
-			string temp = timeTemp.ToShortDateString();
-			temp = temp + " " + timeTemp.ToShortTimeString();
+			string temp = timeTemp.ToString(dateFmt[1], CultureInfo.InvariantCulture);
 			DateTime.TryParseExact(temp, dateFmt, CultureInfo.InvariantCulture.DateTimeFormat, DateTimeStyles.AdjustToUniversal, out dateTime);        
 
 
@@ -106,8 +104,7 @@ public void CheckIfNewDay()
 
 
 
-		LastSavedDate = dateTime.ToShortDateString();
-		LastSavedDate = LastSavedDate + " " + dateTime.ToShortTimeString();
+		LastSavedDate = dateTime.ToString(dateFmt[1], CultureInfo.InvariantCulture);
 
 
 

@@ -4,7 +4,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Applies the saved sound options: the music (the LoopSound(Clone) object that MusicBetweenScenes
-/// keeps) and the effect sources are muted by their setting (1 means off) and take the saved volume.
+/// keeps) is switched on or off and the effect sources muted by their setting (1 means off), and
+/// they take the saved volume.
 /// </summary>
 public class Sounds_OFF_ON : MonoBehaviour
 {
@@ -18,6 +19,7 @@ public class Sounds_OFF_ON : MonoBehaviour
 		if (MusicGO)
 		{
 			MusicGO.GetComponent<AudioSource>().mute = ObscuredPrefs.GetInt("MusicSettings") == 1;
+			MusicGO.GetComponent<AudioSource>().enabled = ObscuredPrefs.GetInt("MusicSettings") != 1;
 			MusicGO.GetComponent<AudioSource>().volume = VolumeF;
 		}
 		for (int i = 0; i < EffectSources.Count; i++)

@@ -126,10 +126,15 @@ public class MenuTests : SceneTest
 		Assert.Equal(0.4f, musicSource.volume);
 		Assert.Equal(0.4f, effects[1].volume);
 
+		// A new scene's music starts switched off, as MusicOFFCheck leaves it.
+		music.AddComponent<MusicOFFCheck>();
+		Engine.Step();
+		Assert.False(musicSource.enabled);
 		options.ClickMusic();
 		options.ClickShadows();
 		Assert.Equal(0, ObscuredPrefs.GetInt("MusicSettings"));
 		Assert.False(musicSource.mute);
+		Assert.True(musicSource.enabled);
 		Assert.True(options.MusicOnGO.activeSelf);
 		Assert.Equal(1, ObscuredPrefs.GetInt("ShadowsSettings"));
 		Assert.True(options.ShadowsOffGO.activeSelf);
@@ -202,6 +207,10 @@ public class MenuTests : SceneTest
 		Assert.Equal("B2", image.sprite.name);
 		banner.ClickBanner();
 		Assert.EndsWith("KickboxingRoadToChampionF", Application.OpenedUrls[1]);
+		Engine.Run(30f);
+		Assert.Equal("B0", image.sprite.name);
+		Engine.Run(10f);
+		Assert.Equal("B1", image.sprite.name);
 
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		OfflineBanner online = Banner();

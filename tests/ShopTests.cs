@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -280,7 +279,10 @@ public class ShopTests : SceneTest
 		Assert.Equal(30, ObscuredPrefs.GetInt("Gold"));
 		Assert.False(shop.CLothGO[2].activeSelf);
 		Assert.True(shop.CLothGO[0].activeSelf);
-		Assert.Equal(22, ClothShop().AvaibleCloth_US.Count);
+		BuyCloth reopened = ClothShop();
+		Assert.Equal(22, reopened.AvaibleCloth_US.Count);
+		Assert.False(reopened.CLothGO[2].activeSelf || reopened.Gold_Price_Text[2].gameObject.activeSelf);
+		Assert.True(reopened.CLothGO[0].activeSelf);
 	}
 
 	/// <summary>A server on this machine that answers every request with the given Date header.</summary>
@@ -302,14 +304,6 @@ public class ShopTests : SceneTest
 			}
 		});
 		return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-	}
-
-	/// <summary>US short dates and times, as a device gives them (a plain space before AM or PM).</summary>
-	static void UsCulture()
-	{
-		CultureInfo us = new CultureInfo("en-US");
-		us.DateTimeFormat.ShortTimePattern = "h:mm tt";
-		CultureInfo.CurrentCulture = us;
 	}
 
 	ShopCards CardShop(out RewardSystem reward)
@@ -341,16 +335,15 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void ANewDayDrawsThreeCardsByTheLevelsOddsAndBuyingAddsThemToTheCollection()
 	{
-		UsCulture();
 		ObscuredPrefs.SetInt("Level", 2);
 		ObscuredPrefs.SetInt("Gold", 100);
 		ShopCards shop = CardShop(out RewardSystem reward);
-		reward.OnlineDateTimeUrl = DateServer("Mon, 14 Dec 2026 10:00:00 GMT");
+		reward.OnlineDateTimeUrl = DateServer("Mon, 14 Dec 2026 15:04:00 GMT");
 		Activate(shop);
 		Activate(reward);
 		Engine.Step();
 
-		Assert.Equal("12/14/2026 10:00 AM", ES2.Load<string>("DailyRewardFile2.txt?tag=LastSavedDate"));
+		Assert.Equal("12/14/2026 3:04 PM", ES2.Load<string>("DailyRewardFile2.txt?tag=LastSavedDate"));
 		GameObject card1 = shop.Card1_InStore;
 		Assert.True(card1.GetComponent<PlayerInfo>().RareBool && shop.Card3_InStore.GetComponent<PlayerInfo>().RareBool);
 		Assert.NotEqual(ObscuredPrefs.GetString("ShopCards1"), ObscuredPrefs.GetString("ShopCards2"));
@@ -377,6 +370,15 @@ public class ShopTests : SceneTest
 		Assert.Single(shop.beepSoundGO.GetComponent<AudioSource>().Played);
 		Assert.Equal(30, ObscuredPrefs.GetInt("Gold"));
 
+		// A later launch the same day reads the saved date back: no new draw, no reset.
+		RewardSystem later = Make<RewardSystem>();
+		later.shopcardScript = shop;
+		later.OnlineDateTimeUrl = reward.OnlineDateTimeUrl;
+		Activate(later);
+		Engine.Step();
+		Assert.Equal(card1.name, ObscuredPrefs.GetString("ShopCards1"));
+		Assert.Equal(2, ObscuredPrefs.GetInt("Purchased_Cards1"));
+
 		ObscuredPrefs.SetInt("Level", 1);
 		reward.AddOneDay();
 		Assert.True(shop.Card2_InStore.GetComponent<PlayerInfo>().CommonBool);
@@ -387,7 +389,6 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void ACardIsSoldOutAtItsRaritysLimit()
 	{
-		UsCulture();
 		ObscuredPrefs.SetInt("Level", 2);
 		ShopCards shop = CardShop(out RewardSystem reward);
 		shop.SoldOut2GO.SetActive(false);
