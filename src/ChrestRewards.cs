@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
 /// Opens a card pack: the bag animation plays, and at its end (RefChestReward) CardOpeningSeq draws
 /// the pack's cards of its rarity (PackageInt 0 common, 1 rare, 2 epic, 3 legendary) into the
-/// collection, shows them and plays their sounds.
+/// collection one at a time, CardWaitF seconds apart, showing each card and playing its sounds.
 /// </summary>
 public class ChrestRewards : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class ChrestRewards : MonoBehaviour
 	public int AmountOfCardsInt;
 	public List<int> CardsByPackage = new List<int>();
 	public string BagOpeningState;
+	public float CardWaitF;
 
 	public CardLevelCheck cardlevelScript;
 	public CardsThatYouCollect cardsCollectScript;
@@ -45,7 +47,11 @@ public class ChrestRewards : MonoBehaviour
 			return;
 		}
 		once = true;
+		StartCoroutine(RevealCards());
+	}
 
+	IEnumerator RevealCards()
+	{
 		List<GameObject> PackCards = new List<GameObject>();
 		Object[] AllCards = Resources.LoadAll("PlayerPrefabs");
 		for (int i = 0; i < AllCards.Length; i++)
@@ -89,6 +95,7 @@ public class ChrestRewards : MonoBehaviour
 				if (NewCard) packSoundsScript.NewCardUnlocked_Legendary(Info.Name);
 				else packSoundsScript.LegendaryCardSound_Func();
 			}
+			yield return new WaitForSeconds(CardWaitF);
 		}
 	}
 }

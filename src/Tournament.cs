@@ -103,9 +103,10 @@ public class Tournament : MonoBehaviour {
 			LoosingStrike_X [i].SetActive (false);
 		}
 
-		// GoldToAddInt was computed by the last ShowProgress call. It is only passed on here if
-		// that call completed.
+		// GoldToAddInt was computed by the last ShowProgress call. It is only credited to the
+		// saved gold and counted up here if that call completed.
 		if (DoItGold == true) {
+			ObscuredPrefs.SetInt ("Gold", ObscuredPrefs.GetInt ("Gold") + GoldToAddInt);
 			GoldGo.GetComponent<GoldCoinsAnimation> ().StartAddingGold (GoldToAddInt);
 		}
 
@@ -194,9 +195,8 @@ public class Tournament : MonoBehaviour {
 				}
 
 			}
-			// Gold is credited to the saved balance here. ResetCurrentTournament only hands
-			// GoldToAddInt to the coin animation.
-			ObscuredPrefs.SetInt ("Gold", GolddC);
+			// The prize is not credited here, as this runs on every load: ResetCurrentTournament
+			// credits GoldToAddInt once, when the run is collected.
 
 			// The bars up to the last win turn green, the lost stage turns red and later bars are
 			// cleared. For example, with StageCount 2, bars 0 and 1 are green, bar 2 is red and
@@ -245,7 +245,6 @@ public class Tournament : MonoBehaviour {
 				if (TournamentNumber == 3) {
 					GolddC = GolddC + Prices_Progress3 [StageCount-1];
 				}
-				ObscuredPrefs.SetInt ("Gold", GolddC);
 
 
 				for (int i = 0; i < ProgressBar.Count; i++) {

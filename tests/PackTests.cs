@@ -12,10 +12,12 @@ public class PackTests : SceneTest
 	{
 		rewards.gameObject.AddComponent<Animator>();
 		rewards.BagOpeningState = "BagOpening";
+		rewards.CardWaitF = 2;
 		rewards.CardsByPackage.AddRange(new[] { 2, 3, 4, 5 });
 		rewards.cardlevelScript.CardsToUpgrade.AddRange(new[] { 2, 4, 10 });
 		rewards.cardsCollectScript.gameObject.AddComponent<Text>();
 		rewards.packSoundsScript.gameObject.SetActive(true);
+		rewards.gameObject.SetActive(true);
 		return rewards;
 	}
 
@@ -88,12 +90,11 @@ public class PackTests : SceneTest
 		animationEnd.gameObject.SetActive(true);
 		animationEnd.EndAnimation();
 		animationEnd.EndAnimation();
-		Assert.Equal(2, Collected("Common"));
-		Assert.Equal("2", rewards.cardsCollectScript.GetComponent<Text>().text);
 		AudioSource audio = rewards.packSoundsScript.audioS;
 		Assert.Equal(rewards.packSoundsScript.UnlockSound, audio.Played[0]);
-		Engine.Run(1.05f);
-		Assert.Contains(audio.Played, clip => clip.name == rewards.CardNameText.text);
+		Engine.Run(2.05f);
+		Assert.Equal(2, Collected("Common"));
+		Assert.Equal("2", rewards.cardsCollectScript.GetComponent<Text>().text);
 		Assert.Equal("70", gold.text);
 
 		// The epic pack now sits in slot 1: claiming it starts its three-hour countdown.
@@ -118,6 +119,7 @@ public class PackTests : SceneTest
 		Assert.Equal(2, rewards.PackageInt);
 		Assert.Equal(0, ObscuredPrefs.GetInt("Pack3"));
 		rewards.CardOpeningSeq();
+		Engine.Run(8f);
 		Assert.Equal(4, Collected("Epic"));
 		Assert.Contains(rewards.packSoundsScript.EpicCardSound, audio.Played);
 	}
@@ -149,18 +151,29 @@ public class PackTests : SceneTest
 	}
 
 	[Fact]
-	public void ABoughtPackOpensAndGivesItsCards()
+	public void ABoughtPackShowsAndAnnouncesItsCardsOneAtATime()
 	{
 		ShopScript store = Make<ShopScript>();
-		Rewards(store.chestrewardScript);
+		ChrestRewards rewards = Rewards(store.chestrewardScript);
 		store.RewardPanelGO.SetActive(false);
 		store.gameObject.SetActive(true);
-		store.BuyCardPack("Legendary");
+		UnityEngine.Random.InitState(1);
+		store.BuyCardPack("Rare");
 		Assert.True(store.RewardPanelGO.activeSelf);
-		Assert.Equal(5, store.chestrewardScript.AmountOfCardsInt);
-		Assert.Equal("BagOpening", store.chestrewardScript.GetComponent<Animator>().CurrentState);
-		store.chestrewardScript.CardOpeningSeq();
-		Assert.Equal(5, Collected("Legendary"));
+		Assert.Equal(3, rewards.AmountOfCardsInt);
+		Assert.Equal("BagOpening", rewards.GetComponent<Animator>().CurrentState);
+		rewards.CardOpeningSeq();
+		string[] shown = new string[3];
+		for (int i = 0; i < 3; i++)
+		{
+			shown[i] = rewards.CardNameText.text;
+			Assert.Equal(shown[i] + "_Card", rewards.CardImg.sprite.name);
+			Assert.Equal((i + 1).ToString(), rewards.cardsCollectScript.GetComponent<Text>().text);
+			Engine.Run(2.05f);
+		}
+		Assert.Equal(3, shown.Distinct().Count());
+		Assert.Equal(shown, rewards.packSoundsScript.audioS.Played.Select(clip => clip.name).Where(shown.Contains));
+		Assert.Equal(3, Collected("Rare"));
 		Assert.Equal(0, Collected("Common"));
 	}
 }

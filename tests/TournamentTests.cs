@@ -73,12 +73,16 @@ public class TournamentTests : SceneTest
 		tournament.LooseAMatch_Sim();
 		Assert.True(tournament.LoosingStrike_X[3].activeSelf);
 		Assert.True(tournament.EndOfTournamentBorderGO.activeSelf);
-		Assert.Equal(140, ObscuredPrefs.GetInt("Gold"));
 		Assert.Equal(Color.green, tournament.ProgressBar[2].color);
 		Assert.Equal(Color.red, tournament.ProgressBar[3].color);
 		Assert.Equal(new Color(0, 0, 0, 0), tournament.ProgressBar[4].color);
 
+		// Reopening the screen pays nothing; collecting the run pays its prize once.
+		tournament = Tournaments();
+		Assert.True(tournament.EndOfTournamentBorderGO.activeSelf);
+		Assert.Equal(100, ObscuredPrefs.GetInt("Gold"));
 		tournament.ResetCurrentTournament();
+		Assert.Equal(140, ObscuredPrefs.GetInt("Gold"));
 		Assert.Equal(0, ObscuredPrefs.GetInt("TournamentStage1"));
 		Assert.Equal(0, ObscuredPrefs.GetInt("GetLastSelectedTournament"));
 		Assert.False(tournament.WinningStrike[0].activeSelf || tournament.LoosingStrike_X[3].activeSelf);
@@ -103,10 +107,10 @@ public class TournamentTests : SceneTest
 		Assert.Equal("World Tour", tournament.TournamentsText.text);
 		for (int i = 0; i < 6; i++) tournament.WinAMatch_Simulate();
 		Assert.True(tournament.EndOfTournamentBorderGO.activeSelf);
-		Assert.Equal(960, ObscuredPrefs.GetInt("Gold"));
 		Assert.Equal("960", tournament.PriceText_End.text);
 		Assert.All(tournament.ProgressBar, bar => Assert.Equal(Color.green, bar.color));
 		tournament.ResetCurrentTournament();
+		Assert.Equal(960, ObscuredPrefs.GetInt("Gold"));
 
 		tournament.SelectTournamentEvent(2);
 		tournament.StartTournament_Click_Button();
