@@ -163,34 +163,27 @@ public class Tournament : MonoBehaviour {
 				StageCount1 = 0;
 			}
 
-			int GolddC = ObscuredPrefs.GetInt ("Gold");
 			if (TournamentNumber == 1) {
 				// A prize is paid on a loss only after at least two wins. For example, with 3 wins
 				// the player gets Prices_Progress[2]; with 0 or 1 win the player gets nothing.
 				if (StageCount - 1 > 0) {
-					GolddC = GolddC + Prices_Progress1 [StageCount - 1];
 					GoldToAddInt = Prices_Progress1 [StageCount - 1];
 				} else {
-					GolddC = GolddC;
 					GoldToAddInt = 0;
 				}
 			}
 			if (TournamentNumber == 2) {
 				if (StageCount - 1 > 0) {
-					GolddC = GolddC + Prices_Progress2 [StageCount - 1];
 					GoldToAddInt = Prices_Progress2 [StageCount - 1];
 				} else {
-					GolddC = GolddC;
 					GoldToAddInt = 0;
 				}
 			}
 			if (TournamentNumber == 3) {
 				
 				if (StageCount - 1 > 0) {
-					GolddC = GolddC + Prices_Progress3 [StageCount - 1];
 					GoldToAddInt = Prices_Progress3 [StageCount - 1];
 				} else {
-					GolddC = GolddC;
 					GoldToAddInt = 0;
 				}
 
@@ -233,18 +226,6 @@ public class Tournament : MonoBehaviour {
 
 
 				EndOfTournamentBorderGO.SetActive (true);
-
-				int GolddC = ObscuredPrefs.GetInt ("Gold");
-
-				if (TournamentNumber == 1) {
-					GolddC = GolddC + Prices_Progress1 [StageCount-1];
-				}
-				if (TournamentNumber == 2) {
-					GolddC = GolddC + Prices_Progress2 [StageCount-1];
-				}
-				if (TournamentNumber == 3) {
-					GolddC = GolddC + Prices_Progress3 [StageCount-1];
-				}
 
 
 				for (int i = 0; i < ProgressBar.Count; i++) {
