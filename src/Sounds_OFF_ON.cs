@@ -15,11 +15,12 @@ public class Sounds_OFF_ON : MonoBehaviour
 	{
 		// A volume never saved plays at full volume.
 		float VolumeF = ObscuredPrefs.GetFloat("Volume", 1f);
+		bool MusicOffBool = ObscuredPrefs.GetInt("MusicSettings") == 1;
 		GameObject MusicGO = GameObject.Find("LoopSound(Clone)");
 		if (MusicGO)
 		{
-			MusicGO.GetComponent<AudioSource>().mute = ObscuredPrefs.GetInt("MusicSettings") == 1;
-			MusicGO.GetComponent<AudioSource>().enabled = ObscuredPrefs.GetInt("MusicSettings") != 1;
+			MusicGO.GetComponent<AudioSource>().mute = MusicOffBool;
+			MusicGO.GetComponent<AudioSource>().enabled = !MusicOffBool;
 			MusicGO.GetComponent<AudioSource>().volume = VolumeF;
 		}
 		for (int i = 0; i < EffectSources.Count; i++)
