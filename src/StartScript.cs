@@ -39,20 +39,20 @@ public class StartScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A shot that entered the goal: a hit point, 25 points times both multipliers, and an arrow
-	/// toward the next multiplier, which rises by one at ArrowsInt arrows.
+	/// A shot that entered the goal: a hit point, an arrow toward the next multiplier, which rises
+	/// by one at ArrowsInt arrows, then 25 points times both multipliers.
 	/// </summary>
 	public void ShotHit()
 	{
 		NewScoreInt++;
 		TotalShootsHitted++;
-		ScoreInt += 25 * MultiPlayer * Mathf.Max(1, ExtraMultiplier);
 		MultiplierCounter++;
 		if (MultiplierCounter >= ArrowsInt)
 		{
 			MultiPlayer++;
 			MultiplierCounter = 0;
 		}
+		ScoreInt += 25 * MultiPlayer * Mathf.Max(1, ExtraMultiplier);
 	}
 
 	/// <summary>

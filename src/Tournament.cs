@@ -104,10 +104,11 @@ public class Tournament : MonoBehaviour {
 		}
 
 		// GoldToAddInt was computed by the last ShowProgress call. It is only credited to the
-		// saved gold and counted up here if that call completed.
+		// saved gold and counted up here if that call completed, and only once.
 		if (DoItGold == true) {
 			ObscuredPrefs.SetInt ("Gold", ObscuredPrefs.GetInt ("Gold") + GoldToAddInt);
 			GoldGo.GetComponent<GoldCoinsAnimation> ().StartAddingGold (GoldToAddInt);
+			GoldToAddInt = 0;
 		}
 
 		Start_Tournament_Btn.SetActive (true);

@@ -147,7 +147,7 @@ public class MultiplayerTests : MatchScene
 		Shooter.SendAnimationWinBoard();
 		Assert.True(State.ENDOFGAME);
 		Engine.Run(1.5f);
-		Assert.Equal(new[] { "125", "5", "4", "80" }, new[] { Board.TotalPointsText_Player1, Board.TotalShotsText_Player1, Board.TotalHitsText_Player1, Board.PercentageText_Player1 }.Select(t => t.text));
+		Assert.Equal(new[] { "150", "5", "4", "80" }, new[] { Board.TotalPointsText_Player1, Board.TotalShotsText_Player1, Board.TotalHitsText_Player1, Board.PercentageText_Player1 }.Select(t => t.text));
 		Assert.Equal(new[] { "50", "5", "2", "40" }, new[] { Board.TotalPointsText_Player2, Board.TotalShotsText_Player2, Board.TotalHitsText_Player2, Board.PercentageText_Player2 }.Select(t => t.text));
 		Assert.Equal("25", Board.GoldText.text);
 		Assert.Equal(125, ObscuredPrefs.GetInt("Gold"));

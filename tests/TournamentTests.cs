@@ -95,7 +95,7 @@ public class TournamentTests : SceneTest
 	}
 
 	[Fact]
-	public void SixWinsPayTheLastPrizeAndALossAfterOneWinPaysNothing()
+	public void SixWinsPayTheLastPrizeOnceAndALossAfterOneWinPaysNothing()
 	{
 		ObscuredPrefs.SetInt("Level", 8);
 		ObscuredPrefs.SetInt("Gems", 100);
@@ -112,6 +112,11 @@ public class TournamentTests : SceneTest
 		tournament.ResetCurrentTournament();
 		Assert.Equal(960, ObscuredPrefs.GetInt("Gold"));
 
+		tournament.SelectTournamentEvent(2);
+		tournament.StartTournament_Click_Button();
+		tournament.WinAMatch_Simulate();
+		tournament.ResetCurrentTournament();
+		Assert.Equal(960, ObscuredPrefs.GetInt("Gold"));
 		tournament.SelectTournamentEvent(2);
 		tournament.StartTournament_Click_Button();
 		tournament.WinAMatch_Simulate();
