@@ -300,10 +300,10 @@ public class BuyCloth : MonoBehaviour {
 				
 				Global_Money_GO.GetComponent<globalMoney>().CalcMoney (BuyList [Cloth_Int[CurrenINT]].GetComponent<ClothScript> ().Price);
 								
-				// Builds names "Cloth0" up to "Cloth" plus the group's count and keeps those saved
-				// as owned; "Cloth" is then set to the bought item's position among them, not the
-				// number in its name as the gold path does.
-				for (int i = 0; i <= BuyList.Count; i++)
+				// Builds names "Cloth0" up to "Cloth" plus the number of cloths and keeps those saved
+				// as owned; "Cloth" is then set to the number in the bought item's name, as the gold
+				// path does.
+				for (int i = 0; i <= AllAvaibleCloth.Count; i++)
 				{
 					YourClothes.Add ("Cloth" + i);
 					if (ObscuredPrefs.GetInt (YourClothes [i] + "Store") == 1) 
@@ -316,7 +316,7 @@ public class BuyCloth : MonoBehaviour {
 				{
 					if (EarnedClothes [j] + "Store" == BuyList [Cloth_Int[CurrenINT]].GetComponent<ClothScript> ().ClothName + "Store") 
 					{
-						ObscuredPrefs.SetInt ("Cloth", j);
+						ObscuredPrefs.SetInt ("Cloth", int.Parse (Regex.Replace (EarnedClothes [j], "[^0-9]", "")));
 					}
 				}
 								

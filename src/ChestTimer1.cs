@@ -261,7 +261,7 @@ public class ChestTimer1 : MonoBehaviour {
    // countdown ended or was paid for, and the pack opens.
    if(ObscuredPrefs.GetInt("PACKCANBEOPEND") == 0){
 
-    // UnlockableBool is true only after a tick has seen time remaining on a claimed pack, so
+    // UnlockableBool is true only after a tick has seen time remaining on the current claim, so
     // GemPriceInt already holds a current price.
     if(UnlockableBool == true){
      UnlockPackNow();
@@ -281,7 +281,8 @@ public class ChestTimer1 : MonoBehaviour {
           RewardGO.SetActive(true);
           }
           
-          Chest_TO_Open_Int = ChestInt;
+          // The claimed pack is opened, whichever slot was pressed.
+          ChestInt = Chest_TO_Open_Int;
           
           // The pack's type is known only by the sprite name on its slot. The names Common, Rare,
           // Epic and Legendary must match the sprites on the Packs prefabs.
@@ -367,6 +368,9 @@ public class ChestTimer1 : MonoBehaviour {
    ObscuredPrefs.SetInt("MyChestToOpen", ChestInt);
    
    ObscuredPrefs.SetInt("PACKCANBEOPEND", 0);
+   
+   // The new countdown has no gem price until the next tick computes one.
+   UnlockableBool = false;
    
    if(ChestsGO[ChestInt].GetComponent<Image>().sprite.name == "Common"){
    

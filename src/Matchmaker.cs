@@ -64,7 +64,8 @@ public class Matchmaker : MonoBehaviour
 
     public int Player2Level;
 
-    bool SearchForPlayer;
+    // The scene starts searching; OpponendNotFound stops it until the next search.
+    bool SearchForPlayer = true;
 
     public bool StartGameOnce2;
 
@@ -123,12 +124,16 @@ public class Matchmaker : MonoBehaviour
     {
         StartTimer = 0;
 
+        SearchForPlayer = true;
+
         MultiplayerController.Instance.StartInvitationMatch();
     }
 
     public void BeginnSearching()
     {
         StartTimer = 0;
+
+        SearchForPlayer = true;
 
 
         MultiplayerController.Instance.StartMatchMaking();
@@ -155,6 +160,14 @@ public class Matchmaker : MonoBehaviour
         FaundTextGO.SetActive(false);
 
         StartGameOnce2 = false;
+
+        DoItOnceB = false;
+
+        StartSinglePlayerbool2 = false;
+
+        SearchForPlayer = false;
+
+        singleplayerTimerF = 0;
 
         ConnectionLostOnce = false;
 
@@ -521,8 +534,8 @@ public class Matchmaker : MonoBehaviour
             RandomRange = UnityEngine.Random.Range(1, 3);
         }
 
-        // Prefabs are created for the local player's character, using the random level.
-        GameLogicGO.GetComponent<StartScript>().CreatePrefabs(ObscuredPrefs.GetString("CurrentPlayer"), RandomRange);
+        // Prefabs are created for the random opponent, using the random level.
+        GameLogicGO.GetComponent<StartScript>().CreatePrefabs(GetRndOpponend, RandomRange);
 
 
         GameLogicGO.GetComponent<StartMultiPlayerGame>().StartFirstAnimation();
@@ -641,9 +654,9 @@ public class Matchmaker : MonoBehaviour
     {
        
 
-        // Counts up only while not connected, with no fallback already started and no real match
-        // begun. After 15 s the simulated rival starts.
-        if (!MultiplayerController.Instance.ConnectedBool && !StartSinglePlayerbool2 && !StartGameOnce2)
+        // Counts up only while searching and not connected, with no fallback already started and no
+        // real match begun. After 15 s the simulated rival starts.
+        if (SearchForPlayer && !MultiplayerController.Instance.ConnectedBool && !StartSinglePlayerbool2 && !StartGameOnce2)
         {
 
 
@@ -786,8 +799,8 @@ public class Matchmaker : MonoBehaviour
 
 
                         // The match starts once the opponent's character name has arrived.
-                        // DoItOnceB makes sure this happens only once, and it is not reset in
-                        // OpponendNotFound.
+                        // DoItOnceB makes sure this happens only once a search; OpponendNotFound
+                        // resets it.
                         if (My_CharacterString != string.Empty)
                         {
                             if (!DoItOnceB)

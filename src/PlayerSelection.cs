@@ -145,11 +145,14 @@ public class PlayerSelection : MonoBehaviour {
 			BoyHairList[ObscuredPrefs.GetInt("HairStyle")].GetComponent<Renderer>().materials[0].SetColor ("_Color", HairColorSetup);
 		}
 		
-		// Girl Hair
-		GirlHairList[ObscuredPrefs.GetInt("HairStyleFemale")].SetActive(true);
-		ColorSwitchInt =ObscuredPrefs.GetInt("HairColorFemale");
-		ColorSwitchFunc ();
-		GirlHairList[ObscuredPrefs.GetInt("HairStyleFemale")].GetComponent<Renderer>().materials[0].SetColor ("_Color", HairColorSetup);
+		// Girl Hair: none is shown until the saved style is among the unlocked ones.
+		if (ObscuredPrefs.GetInt("HairStyleFemale") < GirlHairList.Count)
+		{
+			GirlHairList[ObscuredPrefs.GetInt("HairStyleFemale")].SetActive(true);
+			ColorSwitchInt =ObscuredPrefs.GetInt("HairColorFemale");
+			ColorSwitchFunc ();
+			GirlHairList[ObscuredPrefs.GetInt("HairStyleFemale")].GetComponent<Renderer>().materials[0].SetColor ("_Color", HairColorSetup);
+		}
 	}
 	
 	public void CreateMale()

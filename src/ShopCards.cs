@@ -147,6 +147,12 @@ public class ShopCards : MonoBehaviour
 				i--;
 			}
 		}
+		// A rarity with no card left to draw (every one at maximum level, or already drawn) loses
+		// its chance at this level, so the draw falls on a rarity that still has cards.
+		if(AllCommons.Count == 0) { PercentageFAllNumbers -= PercentageChanceCommon[levelInt]; PercentageChanceCommon[levelInt] = 0; }
+		if(AllRares.Count == 0) { PercentageFAllNumbers -= PercentageChanceRare[levelInt]; PercentageChanceRare[levelInt] = 0; }
+		if(AllEpics.Count == 0) { PercentageFAllNumbers -= PercentageChanceEpic[levelInt]; PercentageChanceEpic[levelInt] = 0; }
+		if(AllLegendary.Count == 0) { PercentageFAllNumbers -= PercentageChanceLegendary[levelInt]; PercentageChanceLegendary[levelInt] = 0; }
         // creating a random chance what card you are to get with exact comparison
 
 		float RndFPercentageNumber = Random.Range (0f, PercentageFAllNumbers*100) / 100;
@@ -154,7 +160,6 @@ public class ShopCards : MonoBehaviour
 		// Common
 		if(RndFPercentageNumber <= PercentageChanceCommon[levelInt])
 		{
-			// If the chosen rarity's pool is empty, Range(0, 0) returns 0 and the indexer throws.
 			// Removing the drawn card keeps the same card from filling two of the three slots.
 			RndCardGetInt = Random.Range (0, AllCommons.Count);
 			ObscuredPrefs.SetString ("ShopCards" + CardCounter.ToString (), AllCommons[RndCardGetInt].name);
@@ -170,7 +175,7 @@ public class ShopCards : MonoBehaviour
 			Debug.Log(ObscuredPrefs.GetString ("ShopCards" + CardCounter.ToString ()));
 		}
 		// Epic
-		if(RndFPercentageNumber >= PercentageChanceCommon[levelInt] + PercentageChanceRare[levelInt] && RndFPercentageNumber <= PercentageChanceCommon[levelInt] + PercentageChanceRare[levelInt] + PercentageChanceEpic[levelInt])
+		if(RndFPercentageNumber > PercentageChanceCommon[levelInt] + PercentageChanceRare[levelInt] && RndFPercentageNumber <= PercentageChanceCommon[levelInt] + PercentageChanceRare[levelInt] + PercentageChanceEpic[levelInt])
 		{
 			RndCardGetInt = Random.Range (0, AllEpics.Count);
 			ObscuredPrefs.SetString ("ShopCards" + CardCounter.ToString (), AllEpics[RndCardGetInt].name);

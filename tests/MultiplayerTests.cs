@@ -86,6 +86,15 @@ public class MultiplayerTests : MatchScene
 		Assert.False(MultiplayerController.Instance.ConnectedBool);
 		Assert.Equal(new[] { "player-Tester" }, remote.Disconnected);
 		Assert.Equal(1f, Time.timeScale);
+
+		// Searching again finds the next opponent and starts a new match.
+		Matchmaker.OpponendNotFound();
+		MultiStart.StartQuickmatch();
+		RemotePlayer next = new RemotePlayer("next", new RemoteListener());
+		next.Join();
+		next.SendMessageToAll(true, Encoding.UTF8.GetBytes(Message("Ben", "Next", 40, 0, 0, 0, 1, 0, 2, 1, 0, 0, 0, 0, 0)));
+		Engine.Run(2f);
+		Assert.Equal("Ben(Clone)", State.OpponentPlayerGO.name);
 	}
 
 	[Fact]
@@ -104,6 +113,12 @@ public class MultiplayerTests : MatchScene
 	public void WithoutAConnectionARandomCardBecomesARivalThatScores()
 	{
 		BuildMatch();
+		// Back on the game-mode screen no rival starts; a new search waits its full 15 s.
+		Engine.Run(10f);
+		Matchmaker.OpponendNotFound();
+		Engine.Run(16f);
+		Assert.Equal("", Matchmaker.GetRndOpponend);
+		Matchmaker.BeginnSearching();
 		UnityEngine.Random.InitState(3);
 		Engine.Run(14.9f);
 		Assert.Equal("", Matchmaker.GetRndOpponend);
@@ -116,7 +131,7 @@ public class MultiplayerTests : MatchScene
 		Assert.False(State.MultiplayerMatchBool);
 		Assert.Equal(info.CardSprite, Matchmaker.OpponendCardGO.GetComponent<Image>().sprite);
 		Assert.True(Matchmaker.OfflineStart.GetComponent<ShowGameObject>().ShowGO.activeSelf);
-		Assert.Equal("Dana(Clone)", State.OpponentPlayerGO.name);
+		Assert.Equal(Matchmaker.GetRndOpponend + "(Clone)", State.OpponentPlayerGO.name);
 		Engine.Run(interval * 2);
 		Assert.Equal("50", Opponent.Player2_Score_Text.text);
 		Assert.Equal(2, Board.HitShotsInt_Player2);
@@ -130,6 +145,13 @@ public class MultiplayerTests : MatchScene
 		Engine.Run(1.5f + interval);
 		Assert.Equal("25", Opponent.Player2_Score_Text.text);
 		Assert.Equal("MatchStart", Logic.GetComponent<StartMultiPlayerGame>().AnimatorGO.GetComponent<Animator>().CurrentState);
+
+		// A new search after the offline match falls back to a new rival again.
+		Matchmaker.OpponendNotFound();
+		Matchmaker.OfflineStart.GetComponent<ShowGameObject>().ShowGO.SetActive(false);
+		Matchmaker.BeginnSearching();
+		Engine.Run(16.6f);
+		Assert.True(Matchmaker.OfflineStart.GetComponent<ShowGameObject>().ShowGO.activeSelf);
 	}
 
 	[Fact]

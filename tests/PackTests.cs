@@ -128,6 +128,7 @@ public class PackTests : SceneTest
 	public void AClaimedPackOpensWhenItsCountdownEndsAndTheEndSurvivesAPause()
 	{
 		ObscuredPrefs.SetInt("Pack2", 2);
+		ObscuredPrefs.SetInt("Pack3", 1);
 		ObscuredPrefs.SetInt("CLAIMPACK", 1);
 		ObscuredPrefs.SetInt("MyChestToOpen", -1);
 		ChestTimer1 table = Table();
@@ -144,10 +145,19 @@ public class PackTests : SceneTest
 		System.Threading.Thread.Sleep(2100);
 		Engine.Run(1f);
 		Assert.Equal("OPEN PACK", table.HeadLine_TEXT[1].text);
-		table.OpenChest(1);
+		// A press on the locked epic pack opens the claimed one.
+		table.OpenChest(2);
 		Assert.Equal(1, ObscuredPrefs.GetInt("Pack2"));
+		Assert.Equal(1, ObscuredPrefs.GetInt("Pack3"));
 		Assert.Equal(1, table.chestrewardScript.PackageInt);
 		Assert.Equal(3, table.chestrewardScript.AmountOfCardsInt);
+
+		// The next claim starts a new countdown, with no unlock offered before it is priced.
+		ObscuredPrefs.SetInt("Gems", 5);
+		table.UnlockNotEnoughGemsBorderGO.SetActive(false);
+		table.OpenChest(0);
+		Assert.Equal(0, ObscuredPrefs.GetInt("MyChestToOpen"));
+		Assert.False(table.UnlockPackNow_BorderGO.activeSelf || table.UnlockNotEnoughGemsBorderGO.activeSelf);
 	}
 
 	[Fact]

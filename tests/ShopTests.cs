@@ -78,7 +78,6 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void NoGlassesAndNoClothBoughtYetShowNothingForThem()
 	{
-		ObscuredPrefs.SetInt("Hair2", 1);
 		PlayerSelection selection = Make<PlayerSelection>();
 		Mesh(selection.PlayerMeshFemale, 4);
 		selection.HairsList = Objects(3, "Hair");
@@ -265,6 +264,7 @@ public class ShopTests : SceneTest
 		Assert.Equal("50", shop.Money_Price_Text[0].text);
 		shop.BuyClothScript(0);
 		Assert.Equal(1, ObscuredPrefs.GetInt("Cloth10Store"));
+		Assert.Equal(10, ObscuredPrefs.GetInt("Cloth"));
 		Assert.Equal(50, ObscuredPrefs.GetInt("Money"));
 
 		shop.SwipeR(2);
@@ -391,12 +391,17 @@ public class ShopTests : SceneTest
 	{
 		ObscuredPrefs.SetInt("Level", 2);
 		ShopCards shop = CardShop(out RewardSystem reward);
+		// Every epic card is at its last level, so the level's epic odds can draw no card.
+		foreach (GameObject epic in shop.AllEpics) ES2.Save(5, epic.name + ".txt?tag=Level");
+		shop.PercentageChanceEpic[1] = 100f;
+		UnityEngine.Random.InitState(1);
 		shop.SoldOut2GO.SetActive(false);
 		reward.OnlineDateTimeUrl = DateServer("Mon, 14 Dec 2026 10:00:00 GMT");
 		shop.deachtive_swipingScript.MainScrollRect.enabled = false;
 		Activate(shop);
 		Activate(reward);
 		Engine.Step();
+		Assert.All(new[] { shop.Card1_InStore, shop.Card2_InStore, shop.Card3_InStore }, card => Assert.True(card.GetComponent<PlayerInfo>().RareBool));
 		ObscuredPrefs.SetInt("Purchased_Cards2", 49);
 		shop.ShowCardInStore(2);
 		Assert.False(shop.SoldOut2GO.activeSelf);
