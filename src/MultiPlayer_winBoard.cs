@@ -159,6 +159,7 @@ public class MultiPlayer_winBoard : MonoBehaviour
 					
 					int CalcSinglePlayerWins6 = ObscuredPrefs.GetInt ("ChallangeWins" + SelectTournamentInt3);
 					CalcSinglePlayerWins6++;
+					ObscuredPrefs.SetInt ("ChallangeWins" + SelectTournamentInt3, CalcSinglePlayerWins6);
 					
 					int SinglePlayerStage3 = ObscuredPrefs.GetInt ("ChallangeStage" + SelectTournamentInt3);
 					SinglePlayerStage3++;

@@ -68,7 +68,8 @@ public class PlayerSelection : MonoBehaviour {
 	
 		if (TotalStatsGO)
 		{
-			if (NewPlayer_Int  ==0)
+			// The stats follow the character shown, the saved choice.
+			if (ObscuredPrefs.GetInt("YourPlayer")  ==0)
 				TotalStatsGO.GetComponent<TotalStatsWindow>().FemaleBool = false;
 				else 
 				TotalStatsGO.GetComponent<TotalStatsWindow>().FemaleBool = true;

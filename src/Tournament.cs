@@ -122,6 +122,8 @@ public class Tournament : MonoBehaviour {
 		// DoItGold is set only once ShowProgress has finished. If any list index throws partway,
 		// ResetCurrentTournament will not start the gold animation.
 		DoItGold = false;
+		// Only a lost or completed run below sets a prize to collect.
+		GoldToAddInt = 0;
 		int TournamentNumber = ObscuredPrefs.GetInt ("GetLastSelectedTournament");
 		if (TournamentNumber == 1) {
 			TournamentImg.sprite = T1img;
@@ -302,10 +304,8 @@ public class Tournament : MonoBehaviour {
 			TournamentPanel_In_ProgressGO.SetActive (true);
 			Start_Tournament_Btn.SetActive (false);
 			Play_Tournament_Btn.SetActive (true);
-			ShowProgress ();
-			// This is set after ShowProgress, so the entry price from Prices replaces the stage
-			// prize shown.
 			In_Progress_Price_Text.text = Prices [GetLastSelectedTournament].ToString ();
+			ShowProgress ();
 			Debug.Log ("Tournament 2");
 		}
 		if (TournamentStarted3 > 0 && GetLastSelectedTournament == 3) {
