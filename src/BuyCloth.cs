@@ -274,8 +274,7 @@ public class BuyCloth : MonoBehaviour {
 				// 12; a name with no digits makes int.Parse throw.
 				string myStr = Regex.Replace (BuyList [Cloth_Int[CurrenINT]].GetComponent<ClothScript> ().ClothName, "[^0-9]", "");
 
-				int MyEquippedClothInt = 0;
-				MyEquippedClothInt = int.Parse (myStr);
+				int MyEquippedClothInt = int.Parse (myStr);
 
 				Debug.Log("TEST BUY : " + MyEquippedClothInt);
 

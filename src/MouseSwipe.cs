@@ -117,10 +117,6 @@ public class MouseSwipe : MonoBehaviour
 
 					if( SwipeHeight > 0.2f )
 					{
-						Vector2  DifVector2 = secondPressPos - firstPressPos/2;
-						DifVector2 *= 10;
-
-
 						No_SwipeBool = true;
 						//Shoot
 						GetStartPoint = false;

@@ -81,7 +81,7 @@ public class MultiPlayer_winBoard : MonoBehaviour
 			if (TotalShotsInt == 0) {
 				PercantageF = 0;
 			} else {
-				PercantageF = ((float)HitShotsInt / (float)TotalShotsInt);
+				PercantageF = (float)HitShotsInt / TotalShotsInt;
 				PercantageF = PercantageF * 100f;
 			}
 			
@@ -90,7 +90,7 @@ public class MultiPlayer_winBoard : MonoBehaviour
 			if (TotalShotsInt_Player2 == 0) {
 				PercantageF2 = 0;
 			} else {
-				PercantageF2 = ((float)HitShotsInt_Player2 / (float)TotalShotsInt_Player2);
+				PercantageF2 = (float)HitShotsInt_Player2 / TotalShotsInt_Player2;
 				PercantageF2 = PercantageF2 * 100f;
 			}
 			

@@ -56,10 +56,8 @@ public class MyFBLogin : MonoBehaviour {
 	void GetGold()
 	{
 	
-		// A negative amount passed to CalcGold; what sign means is decided by GlobalGoldScript.
-		int TempGold = -75;
-
-			GlobalGoldGO.GetComponent<GlobalGoldScript>().CalcGold(TempGold);
+		// A negative amount pays the 75 gold out.
+		GlobalGoldGO.GetComponent<GlobalGoldScript>().CalcGold(-75);
 	}
 
 }

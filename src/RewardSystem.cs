@@ -140,11 +140,7 @@ public void CheckIfNewDay()
 
 	private DateTime GetOnlineDateTime() {
 
-		DateTime time = DateTime.MinValue;
-
-		time = GetOnlineDateTimeCrossplatform (OnlineDateTimeUrl);
-
-		return time;
+		return GetOnlineDateTimeCrossplatform (OnlineDateTimeUrl);
 	}
 
 	DateTime GetOnlineDateTimeCrossplatform(string targetURL)
@@ -187,8 +183,6 @@ public void CheckIfNewDay()
 
 		//We can't wait... it's synchronous! at least not in the action frame.
 		while (!response.isDone) {
-			WaitForSeconds _wait_for_seconds = new WaitForSeconds(0.1f);
-
 			if (response.error != null) {
 				timeOut = true;
 				break;

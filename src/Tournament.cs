@@ -161,11 +161,6 @@ public class Tournament : MonoBehaviour {
 			LoosingStrike_X [StageCount].SetActive (true);
 
 			EndOfTournamentBorderGO.SetActive (true);
-			int StageCount1 = StageCount - 1;
-			if (StageCount1 < 0) {
-				StageCount1 = 0;
-			}
-
 			if (TournamentNumber == 1) {
 				// A prize is paid on a loss only after at least two wins. For example, with 3 wins
 				// the player gets Prices_Progress[2]; with 0 or 1 win the player gets nothing.
@@ -337,11 +332,8 @@ public class Tournament : MonoBehaviour {
 			UnlockLevelText [2].gameObject.SetActive (false);
 		}
 
-		int TournamentStarted1Copy = ObscuredPrefs.GetInt ("TournamentStarted1");
-		int TournamentStarted22 = ObscuredPrefs.GetInt ("TournamentStarted2");
-		int TournamentStarted32 = ObscuredPrefs.GetInt ("TournamentStarted3");
 		// The three started flags are summed only to test whether any tournament is in progress.
-		TournamentStarted = TournamentStarted1Copy + TournamentStarted22 + TournamentStarted32;
+		TournamentStarted = TournamentStarted1 + TournamentStarted2 + TournamentStarted3;
 
 		if (TournamentStarted == 0) {
 			TournamentStartPanelGO.SetActive (true);
