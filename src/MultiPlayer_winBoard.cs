@@ -136,38 +136,38 @@ public class MultiPlayer_winBoard : MonoBehaviour
 				
 				//TournamentStage1
 				if (ObscuredPrefs.GetInt ("CH_T_Play") == 1) {
-					int SelectTournamentInt2 = ObscuredPrefs.GetInt ("GetLastSelectedTournament");
+					int TournamentInt = ObscuredPrefs.GetInt ("GetLastSelectedTournament");
 					
-					int CalcSinglePlayerWins = ObscuredPrefs.GetInt ("TournamentWins" + SelectTournamentInt2);
+					int WinsInt = ObscuredPrefs.GetInt ("TournamentWins" + TournamentInt);
 					
-					CalcSinglePlayerWins++;
+					WinsInt++;
 					
-					int SinglePlayerStage = ObscuredPrefs.GetInt ("TournamentStage" + SelectTournamentInt2);
+					int StageInt = ObscuredPrefs.GetInt ("TournamentStage" + TournamentInt);
 					
-					SinglePlayerStage++;
+					StageInt++;
 					
 					
 					
-					ObscuredPrefs.SetInt ("TournamentStage" + SelectTournamentInt2, SinglePlayerStage);
-					ObscuredPrefs.SetInt ("TournamentWins" + SelectTournamentInt2, CalcSinglePlayerWins);
+					ObscuredPrefs.SetInt ("TournamentStage" + TournamentInt, StageInt);
+					ObscuredPrefs.SetInt ("TournamentWins" + TournamentInt, WinsInt);
 					
 				}
 				
 				//ChallangeStage2
 				if (ObscuredPrefs.GetInt ("CH_T_Play") == 2) {
-					int SelectTournamentInt3 = ObscuredPrefs.GetInt ("GetLastSelectedChallange");
+					int ChallengeInt = ObscuredPrefs.GetInt ("GetLastSelectedChallange");
 					
-					int CalcSinglePlayerWins6 = ObscuredPrefs.GetInt ("ChallangeWins" + SelectTournamentInt3);
-					CalcSinglePlayerWins6++;
-					ObscuredPrefs.SetInt ("ChallangeWins" + SelectTournamentInt3, CalcSinglePlayerWins6);
+					int WinsInt = ObscuredPrefs.GetInt ("ChallangeWins" + ChallengeInt);
+					WinsInt++;
+					ObscuredPrefs.SetInt ("ChallangeWins" + ChallengeInt, WinsInt);
 					
-					int SinglePlayerStage3 = ObscuredPrefs.GetInt ("ChallangeStage" + SelectTournamentInt3);
-					SinglePlayerStage3++;
+					int StageInt = ObscuredPrefs.GetInt ("ChallangeStage" + ChallengeInt);
+					StageInt++;
 
-					ObscuredPrefs.SetInt ("ChallangeStage" + SelectTournamentInt3, SinglePlayerStage3);
+					ObscuredPrefs.SetInt ("ChallangeStage" + ChallengeInt, StageInt);
 					
 					// The result is keyed by the new stage number, not by the challenge index.
-					ObscuredPrefs.SetInt ("ChallangeResults" + SinglePlayerStage3, 1);
+					ObscuredPrefs.SetInt ("ChallangeResults" + StageInt, 1);
 				}
 				
 				//PACK LOOT
@@ -236,9 +236,9 @@ public class MultiPlayer_winBoard : MonoBehaviour
 				CalcGold = CalcGold + 25;
 				ObscuredPrefs.SetInt ("Gold", CalcGold);
 				
-				int LevelCalc = ObscuredPrefs.GetInt ("MultiPlayerWins");
-				LevelCalc = LevelCalc + 1;
-				ObscuredPrefs.SetInt ("MultiPlayerWins", LevelCalc);
+				int MultiPlayerWinsInt = ObscuredPrefs.GetInt ("MultiPlayerWins");
+				MultiPlayerWinsInt = MultiPlayerWinsInt + 1;
+				ObscuredPrefs.SetInt ("MultiPlayerWins", MultiPlayerWinsInt);
 				
 				GoldText.text = "25";
 			}
@@ -247,39 +247,39 @@ public class MultiPlayer_winBoard : MonoBehaviour
 			if (WinningInt == 2) {
 				GoldText.text = "0";
 				
-				int LevelCalc = ObscuredPrefs.GetInt ("Multiplayerlooses");
-				LevelCalc ++;
+				int MultiPlayerLoosesInt = ObscuredPrefs.GetInt ("Multiplayerlooses");
+				MultiPlayerLoosesInt ++;
 				
-				ObscuredPrefs.SetInt ("Multiplayerlooses", LevelCalc);
+				ObscuredPrefs.SetInt ("Multiplayerlooses", MultiPlayerLoosesInt);
 				
 				//TournamentStage1
 				if (ObscuredPrefs.GetInt ("CH_T_Play") == 1) {
-					int SelectTournamentInt4 = ObscuredPrefs.GetInt ("GetLastSelectedTournament");
+					int TournamentInt = ObscuredPrefs.GetInt ("GetLastSelectedTournament");
 					
-					int CalcSinglePlayerWins2 = ObscuredPrefs.GetInt ("TournamentStage" + SelectTournamentInt4);
+					int StageInt = ObscuredPrefs.GetInt ("TournamentStage" + TournamentInt);
 					
 					// The tournament stage is written back unchanged on a loss; only the loss
 					// count goes up.
-					ObscuredPrefs.SetInt ("TournamentStage" + SelectTournamentInt4, CalcSinglePlayerWins2);
+					ObscuredPrefs.SetInt ("TournamentStage" + TournamentInt, StageInt);
 					
-					int LastTournamentLooses = ObscuredPrefs.GetInt ("TournamentLooses" + SelectTournamentInt4);
+					int LastTournamentLooses = ObscuredPrefs.GetInt ("TournamentLooses" + TournamentInt);
 					LastTournamentLooses ++;
 					
-					ObscuredPrefs.SetInt ("TournamentLooses" + SelectTournamentInt4, LastTournamentLooses);
+					ObscuredPrefs.SetInt ("TournamentLooses" + TournamentInt, LastTournamentLooses);
 				}
 				
 				//ChallangeStage2
 				if (ObscuredPrefs.GetInt ("CH_T_Play") == 2) {
-					int SelectTournamentInt5 = ObscuredPrefs.GetInt ("GetLastSelectedChallange");
+					int ChallengeInt = ObscuredPrefs.GetInt ("GetLastSelectedChallange");
 					
-					int SinglePlayerStage14 = ObscuredPrefs.GetInt ("ChallangeStage" + SelectTournamentInt5);
+					int StageInt = ObscuredPrefs.GetInt ("ChallangeStage" + ChallengeInt);
 					// A challenge advances a stage on a loss as well as on a win, with result 2
 					// marking the loss.
-					SinglePlayerStage14 ++;
+					StageInt ++;
 					
-					ObscuredPrefs.SetInt ("ChallangeStage" + SelectTournamentInt5, SinglePlayerStage14);
+					ObscuredPrefs.SetInt ("ChallangeStage" + ChallengeInt, StageInt);
 					
-					ObscuredPrefs.SetInt ("ChallangeResults" + SinglePlayerStage14, 2);
+					ObscuredPrefs.SetInt ("ChallangeResults" + StageInt, 2);
 				}
 			}
 			
@@ -289,9 +289,9 @@ public class MultiPlayer_winBoard : MonoBehaviour
 				CalcGold = CalcGold + 10;
 				ObscuredPrefs.SetInt ("Gold", CalcGold);
 				
-				int LevelCalc = ObscuredPrefs.GetInt ("MultiPlayerWins");
-				LevelCalc = LevelCalc + 1;
-				ObscuredPrefs.SetInt ("MultiPlayerWins", LevelCalc);
+				int MultiPlayerWinsInt = ObscuredPrefs.GetInt ("MultiPlayerWins");
+				MultiPlayerWinsInt = MultiPlayerWinsInt + 1;
+				ObscuredPrefs.SetInt ("MultiPlayerWins", MultiPlayerWinsInt);
 				
 				GoldText.text = "10";
 			}
