@@ -4,21 +4,21 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class GlobalExpScript : MonoBehaviour {
 
-	private string GoldString;
+	private string ExpString;
 
-	private int StringINt;
+	private int StringLengthInt;
 
 
-	private string showGold;
+	private string showExp;
 	// Use this for initialization
 	void Start () {
 	
 		// A missing key yields zero.
-		int theldExp = ObscuredPrefs.GetInt("Experience");
-		GoldString = theldExp.ToString();
-		showGold = GoldString;
-		StringINt = GoldString.Length;
+		int heldExp = ObscuredPrefs.GetInt("Experience");
+		ExpString = heldExp.ToString();
+		showExp = ExpString;
+		StringLengthInt = ExpString.Length;
 		// Needs a Text component on this GameObject.
-		GetComponent<Text> ().text = showGold;
+		GetComponent<Text> ().text = showExp;
 	}
 }

@@ -54,10 +54,10 @@ public class LookAtScript : MonoBehaviour
         
 
         // The target is flattened to this object's height, so the LookAt gives yaw only.
-        Vector3 follow2 = new Vector3(LookAtGO.transform.position.x, transform.position.y, LookAtGO.transform.position.z);
+        Vector3 flatTarget = new Vector3(LookAtGO.transform.position.x, transform.position.y, LookAtGO.transform.position.z);
   
 
-        gameObject.transform.LookAt(follow2);
+        gameObject.transform.LookAt(flatTarget);
 
         // Turns the object around to face away from the target, for models whose forward axis
         // points backwards.

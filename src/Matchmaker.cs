@@ -451,9 +451,9 @@ public class Matchmaker : MonoBehaviour
 
         UnityEngine.Object[] LoadAllObjects = Resources.LoadAll("PlayerPrefabs/");
 
-        int RandomRange3 = UnityEngine.Random.Range(0, LoadAllObjects.Length);
+        int RandomIndex = UnityEngine.Random.Range(0, LoadAllObjects.Length);
 
-        GetRndOpponend = LoadAllObjects[RandomRange3].name;
+        GetRndOpponend = LoadAllObjects[RandomIndex].name;
 
 
         GameObject LoadOpponend = Resources.Load("PlayerPrefabs/" + GetRndOpponend) as GameObject;
@@ -512,30 +512,30 @@ public class Matchmaker : MonoBehaviour
 
         // The upper bound of Random.Range with ints is exclusive. Common gives 1 to 9, rare 1 to
         // 7, epic 1 to 3, legendary 1 to 2, and cards with none of these flags get 1.
-        int RandomRange = 1;
+        int RandomLevel = 1;
 
         if (LoadOpponend.GetComponent<PlayerInfo>().CommonBool)
         {
-            RandomRange = UnityEngine.Random.Range(1, 10);
+            RandomLevel = UnityEngine.Random.Range(1, 10);
         }
 
         if (LoadOpponend.GetComponent<PlayerInfo>().RareBool)
         {
-            RandomRange = UnityEngine.Random.Range(1, 8);
+            RandomLevel = UnityEngine.Random.Range(1, 8);
         }
 
         if (LoadOpponend.GetComponent<PlayerInfo>().EpicBool)
         {
-            RandomRange = UnityEngine.Random.Range(1, 4);
+            RandomLevel = UnityEngine.Random.Range(1, 4);
         }
 
         if (LoadOpponend.GetComponent<PlayerInfo>().LegendaryBool)
         {
-            RandomRange = UnityEngine.Random.Range(1, 3);
+            RandomLevel = UnityEngine.Random.Range(1, 3);
         }
 
         // Prefabs are created for the random opponent, using the random level.
-        GameLogicGO.GetComponent<StartScript>().CreatePrefabs(GetRndOpponend, RandomRange);
+        GameLogicGO.GetComponent<StartScript>().CreatePrefabs(GetRndOpponend, RandomLevel);
 
 
         GameLogicGO.GetComponent<StartMultiPlayerGame>().StartFirstAnimation();

@@ -15,7 +15,7 @@ public class MouseSwipe : MonoBehaviour
 	
 	public GameObject Ball;
 
-	private float PrezisionInt;
+	private float CurveFloat;
 	public float Prezision;
 	public float LobFloat;
 	public bool TutorialBool;
@@ -42,15 +42,15 @@ public class MouseSwipe : MonoBehaviour
 	{
 		GameObject CurPlayer= Resources.Load ("PlayerPrefabs/"+ObscuredPrefs.GetString ("CurrentPlayer")) as GameObject;
 
-		PrezisionInt = ES2.Load<float> (CurPlayer.name+".txt"+"?tag=Curve");
-		Debug.Log ("Curve Saved: "+PrezisionInt);
+		CurveFloat = ES2.Load<float> (CurPlayer.name+".txt"+"?tag=Curve");
+		Debug.Log ("Curve Saved: "+CurveFloat);
 		if (TutorialBool == true) {
-			PrezisionInt = 80;
+			CurveFloat = 80;
 		}
 
 		// Maps the saved Curve stat linearly to a force factor, e.g. 80 gives 0.2 + 0.028 * 80 =
 		// 2.44; the tutorial always uses 80.
-		Prezision = 0.2f + ( 0.028f*PrezisionInt);
+		Prezision = 0.2f + ( 0.028f*CurveFloat);
 
 		LobFloat = ES2.Load<float> (CurPlayer.name+".txt"+"?tag=Lob");
 		Debug.Log ("LobSaved: "+LobFloat);

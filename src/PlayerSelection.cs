@@ -81,26 +81,26 @@ public class PlayerSelection : MonoBehaviour {
 	public void CreateFemale()
 	{
 		// A missing resource loads as null and clears that texture.
-		var tex =  Resources.Load("Boots/Boots"+ObscuredPrefs.GetInt("BootFemale").ToString()) as Texture;
+		var BootsTex =  Resources.Load("Boots/Boots"+ObscuredPrefs.GetInt("BootFemale").ToString()) as Texture;
 		// Material slots are fixed: 0 skin and tattoo overlay, 1 shorts, 2 boots, 3 cloth; the
 		// mesh must have at least four.
-		PlayerMeshFemale.GetComponent<Renderer> ().materials [2].SetTexture ("_MainTex", tex);
+		PlayerMeshFemale.GetComponent<Renderer> ().materials [2].SetTexture ("_MainTex", BootsTex);
 		
 		
-		var tex2 =  Resources.Load("Shorts/Short"+ObscuredPrefs.GetInt("ShortFemale").ToString()) as Texture;
-		PlayerMeshFemale.GetComponent<Renderer> ().materials [1].SetTexture ("_MainTex", tex2);
+		var ShortsTex =  Resources.Load("Shorts/Short"+ObscuredPrefs.GetInt("ShortFemale").ToString()) as Texture;
+		PlayerMeshFemale.GetComponent<Renderer> ().materials [1].SetTexture ("_MainTex", ShortsTex);
 		// Tattoo
-		var tex8 =  Resources.Load("Tattoos/Tattoo "+ObscuredPrefs.GetInt("TattoosFemale").ToString()) as Texture;
-		PlayerMeshFemale.GetComponent<Renderer> ().materials [0].SetTexture ("_Overlay2", tex8);
+		var TattooTex =  Resources.Load("Tattoos/Tattoo "+ObscuredPrefs.GetInt("TattoosFemale").ToString()) as Texture;
+		PlayerMeshFemale.GetComponent<Renderer> ().materials [0].SetTexture ("_Overlay2", TattooTex);
 		
 		// Cloth
-		var tex3 =  Resources.Load("Cloth/Cloth"+ObscuredPrefs.GetInt("ClothFemale").ToString()) as Texture;
-		PlayerMeshFemale.GetComponent<Renderer> ().materials [3].SetTexture ("_MainTex", tex3);
+		var ClothTex =  Resources.Load("Cloth/Cloth"+ObscuredPrefs.GetInt("ClothFemale").ToString()) as Texture;
+		PlayerMeshFemale.GetComponent<Renderer> ().materials [3].SetTexture ("_MainTex", ClothTex);
 		
 		
 		// Skins
-		var tex6 =  Resources.Load("Skins/SkinFemale"+ObscuredPrefs.GetInt("SkinsFemale").ToString()) as Texture;
-		PlayerMeshFemale.GetComponent<Renderer> ().materials [0].SetTexture ("_DiffuseBase", tex6);
+		var SkinTex =  Resources.Load("Skins/SkinFemale"+ObscuredPrefs.GetInt("SkinsFemale").ToString()) as Texture;
+		PlayerMeshFemale.GetComponent<Renderer> ().materials [0].SetTexture ("_DiffuseBase", SkinTex);
 		
 		//Glasses
 		int GlassesCounterF = ObscuredPrefs.GetInt("GlassFemale");
@@ -110,8 +110,8 @@ public class PlayerSelection : MonoBehaviour {
 			GlasseMesh_Female.SetActive(false);
 		}else{
 			GlasseMesh_Female.SetActive(true);
-			var tex4 =  Resources.Load("Glasses/Glasses "+GlassesCounterF.ToString()) as Texture;
-			GlasseMesh_Female.GetComponent<Renderer> ().materials [0].SetTexture ("_MainTex", tex4);
+			var GlassesTex =  Resources.Load("Glasses/Glasses "+GlassesCounterF.ToString()) as Texture;
+			GlasseMesh_Female.GetComponent<Renderer> ().materials [0].SetTexture ("_MainTex", GlassesTex);
 		}
 		
 		for (int i=0; i<HairsList.Length;i++)

@@ -96,7 +96,7 @@ public class PlayerSounds : MonoBehaviour
 
 			// After 1.25 s the player's angry emote follows, so a joy from one side is answered by
 			// the other.
-			StartCoroutine(DelayOtherFunction_2());
+			StartCoroutine(PlayAngryAfterDelay_Me());
 		}
 	}
 
@@ -156,25 +156,25 @@ public class PlayerSounds : MonoBehaviour
 			JoyFaceGO_Me.GetComponent<Animator>().Play("Idle");
 			StartCoroutine(HideItDelay(JoyFaceGO_Me));
 			// Likewise, the opponent answers the player's joy with anger after 1.25 s.
-			StartCoroutine(DelayOtherFunction_());
+			StartCoroutine(PlayAngryAfterDelay());
 			
 		}
 	}
 
 
-	IEnumerator DelayOtherFunction_()
+	IEnumerator PlayAngryAfterDelay()
 	{
 		yield return new WaitForSeconds(1.25f);
 		this.PlayAngry();
 	}
 	
-	IEnumerator DelayOtherFunction_2()
+	IEnumerator PlayAngryAfterDelay_Me()
 	{
 		yield return new WaitForSeconds(1.25f);
 		this.PlayAngry_Me();
 	}
 	
-	IEnumerator DelayOtherFunction_3()
+	IEnumerator PlayLoughingAfterDelay()
 	{
 		yield return new WaitForSeconds(1.25f);
 		this.PlayLoughing();
@@ -191,7 +191,7 @@ public class PlayerSounds : MonoBehaviour
 			CryingFaceGO_Me.GetComponent<Animator>().Play("Idle");
 			StartCoroutine(HideItDelay(CryingFaceGO_Me));
 			// The opponent answers the player's crying with laughter after 1.25 s.
-			StartCoroutine(DelayOtherFunction_3());
+			StartCoroutine(PlayLoughingAfterDelay());
 		}
 	}
 

@@ -52,12 +52,12 @@ public class RewardSystem : MonoBehaviour {
 
 public void CheckIfNewDay()
 {
-		DateTime addYesterday2 = LastSavedDate_Time.Date.AddDays(1);
+		DateTime DayAfterSaved = LastSavedDate_Time.Date.AddDays(1);
 
 		// A new day is any calendar date at least one day after the saved one. A failed lookup
 		// leaves ActiveDateTime at MinValue, which never passes; an unparsed saved date stays
 		// MinValue, so any real date passes.
-		if(ActiveDateTime.Date >= addYesterday2.Date) //CHECK
+		if(ActiveDateTime.Date >= DayAfterSaved.Date) //CHECK
 		{
 			ObscuredPrefs.SetInt("NewDayInt", 0);
 

@@ -319,10 +319,10 @@ public class ShopCards : MonoBehaviour
 				Card1_CardCounter_Text.text = "UNLOCK NOW";
 			}
 			ShowUp_CardCounter_Text.text = Card1_CardCounter_Text.text;
-			// This local shadows the field. The field holds the full bar width, and this is the
-			// width per card. With a width of 200 and 10 cards to upgrade, each card adds 20.
-			float StartArrowSizeF = this.StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
-			Card1_Bar.rectTransform.sizeDelta = new Vector2( StartArrowSizeF * cardlevelScript.CardsInt, Card1_Bar.rectTransform.sizeDelta.y); 
+			// StartArrowSizeF holds the full bar width, and this is the width per card. With a
+			// width of 200 and 10 cards to upgrade, each card adds 20.
+			float ArrowSizePerCardF = StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
+			Card1_Bar.rectTransform.sizeDelta = new Vector2( ArrowSizePerCardF * cardlevelScript.CardsInt, Card1_Bar.rectTransform.sizeDelta.y); 
 			
 			// When enough cards are held, the bar turns green and is clamped to full width so it
 			// never overflows.
@@ -418,8 +418,8 @@ public class ShopCards : MonoBehaviour
 				Card2_CardCounter_Text.text = "UNLOCK NOW";
 			}
 			ShowUp_CardCounter_Text.text = Card2_CardCounter_Text.text;
-			float StartArrowSizeF = this.StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
-			Card2_Bar.rectTransform.sizeDelta = new Vector2( StartArrowSizeF * cardlevelScript.CardsInt, Card2_Bar.rectTransform.sizeDelta.y); 
+			float ArrowSizePerCardF = StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
+			Card2_Bar.rectTransform.sizeDelta = new Vector2( ArrowSizePerCardF * cardlevelScript.CardsInt, Card2_Bar.rectTransform.sizeDelta.y); 
 			
 			
 			if(Card2_Bar.rectTransform.sizeDelta.x >= this.StartArrowSizeF)
@@ -507,8 +507,8 @@ public class ShopCards : MonoBehaviour
 				Card3_CardCounter_Text.text = "UNLOCK NOW";
 			}
 			ShowUp_CardCounter_Text.text = Card3_CardCounter_Text.text;
-			float StartArrowSizeF = this.StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
-			Card3_Bar.rectTransform.sizeDelta = new Vector2( StartArrowSizeF * cardlevelScript.CardsInt, Card3_Bar.rectTransform.sizeDelta.y); 
+			float ArrowSizePerCardF = StartArrowSizeF / cardlevelScript.Card_To_Upgrade;
+			Card3_Bar.rectTransform.sizeDelta = new Vector2( ArrowSizePerCardF * cardlevelScript.CardsInt, Card3_Bar.rectTransform.sizeDelta.y); 
 			
 			if(Card3_Bar.rectTransform.sizeDelta.x >= this.StartArrowSizeF)
 			{
